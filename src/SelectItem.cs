@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+
+public class SelectItem : MonoBehaviour
+{
+    public Text txt;
+    public int m_passNum;
+    public bool m_benable;
+
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    public void Init(int passNum, bool bLock)
+    {
+        Image img = this.transform.GetComponent<Image>();
+        if (bLock)
+        {
+            img.sprite = Resources.Load<Sprite>("pic/lock_level");
+            m_benable = false;
+        }
+        else
+        {
+            img.sprite = Resources.Load<Sprite>("pic/unlock_level");
+            txt.text = passNum.ToString();
+            m_benable = true;
+        }
+        m_passNum = passNum;
+    }
+
+    public void onClick()
+    {
+        if (m_benable)
+        {
+            UserData.g_currPassNum_match = m_passNum;
+            if (UserData.g_currPassNum_match > 200)
+            {
+                Global.g_showToast("即将更新，尽请期待");
+                return;
+            }
+            Global.g_playSound("btn_click");
+            SceneManager.LoadScene("match_gm");
+        }
+    }
+}
