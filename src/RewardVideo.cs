@@ -103,7 +103,7 @@ public class RewardVideo : MonoBehaviour
             string msg = "OnRewarded";
             ToastPlugin.ToastHelper.ShowToast(msg, false);
             Debug.unityLogger.Log(GDT_Constants.tagForLog, msg);
-            RewardVideo.rewardADOverToInvoke();
+            Global.g_CSJ_RewardADOverToInvoke(RewardVideo.m_rewardName);
         }
 
         public void OnAdClicked()

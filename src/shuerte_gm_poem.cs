@@ -180,11 +180,11 @@ public class shuerte_gm_poem : MonoBehaviour
     {
         if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_CEYAN)
         {
-            TestSetting settingInfoCeyan = UserData.g_settingInfoCeyan;
+            SettingInfo settingInfoCeyan = UserData.g_settingInfoCeyan;
         }
         else
         {
-            TestSetting setting = UserData.g_settingInfo;
+            SettingInfo setting = UserData.g_settingInfo;
         }
     }
 

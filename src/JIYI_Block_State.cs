@@ -1,0 +1,9 @@
+public enum JIYI_Block_State
+{
+    JIYI_BLOCK_INIT,
+    JIYI_BLOCK_READY,
+    JIYI_BLOCK_OK,
+    JIYI_BLOCK_FALSE,
+    JIYI_BLOCK_APPEAR,
+    JIYI_BLOCK_DISAPPEAR
+}

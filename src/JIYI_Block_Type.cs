@@ -1,0 +1,7 @@
+public enum JIYI_Block_Type
+{
+    JIYI_BLOCK_SZKJ,
+    JIYI_BLOCK_WNEW,
+    JIYI_BLOCK_EMEM,
+    JIYI_BLOCK_EMEM_EMPTY
+}

@@ -1,0 +1,6 @@
+public enum JIYI_GM_TYPE
+{
+    JIYI_GM_TYPE_SZKJ,
+    JIYI_GM_TYPE_WNEW,
+    JIYI_GM_TYPE_EMEM
+}

@@ -1,0 +1,5 @@
+public enum MyLanguageType
+{
+    LAN_TYPE_CH,
+    LAN_TYPE_CH_TR
+}

@@ -1,0 +1,5 @@
+public struct PassInfo
+{
+    public int kind;
+    public int passNum;
+}

@@ -1,0 +1,10 @@
+//舒尔特游戏模式：训练模式设置为XUNLIAN，读取为NORMAL或CLASS
+public enum Schulte_GameMode
+{
+    SCHULTE_GAME_XUNLIAN = 0,
+    SCHULTE_GAME_NORMAL = 0,
+    SCHULTE_GAME_CLASS = 0,
+    SCHULTE_GAME_CEYAN,
+    SCHULTE_GAME_DUIZHAN,
+    SCHULTE_GAME_CUIBO
+}

@@ -1,0 +1,7 @@
+//华容道题目
+public struct TIMU_ITEM
+{
+    public int kind;
+    public string questionStr;
+    public string answerStr;
+}

@@ -1,0 +1,197 @@
+// The host example: plays Unity's part for the game. It holds the scene table (which script sits where)
+// and the prefab table, runs frames on the simulated clock and takes typed commands for a player's taps.
+using System;
+using System.Collections.Generic;
+using Component = UnityEngine.Component;
+using TypeDescriptor = System.ComponentModel.TypeDescriptor;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+    /// <summary>Scene name -> "path:Script,Script; path:Script".</summary>
+    public static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
+    {
+        ["loading"] = "Canvas:MyLoading",
+        ["StartScene"] = "Canvas:StartScene",
+        ["selectLevel_shuerte"] = "Canvas:shuerte_SelectGame",
+        ["setting"] = "Canvas:shuerte_SetDlg",
+        ["gm"] = "Canvas:shuerte_gm",
+        ["selectLevel"] = "Canvas:shuerte_testSelect",
+        ["gm_shuerte_poem"] = "Canvas:shuerte_gm_poem",
+        ["gm_shuerte_cy"] = "Canvas:shuerte_gm_cy",
+        ["gm_shuerte_dz"] = "Canvas:shuerte_gm_dz",
+        ["gm_duizhan"] = "Canvas:shuerte_gm_dz",
+        ["selectLevel_jiyi"] = "Canvas:jiyi_SelectGame",
+        ["gm_jiyi"] = "Canvas:gm_jiyi",
+        ["selectLevel_zyl"] = "Canvas:zyl_SelectGame",
+        ["gm_dywe"] = "Canvas/GM_DYWE:gm_zyl_dywe",
+        ["gm_color"] = "Canvas/GM_COLOR:gm_zyl_color",
+        ["gm_jmz"] = "Canvas:gm_zyl_jmz",
+        ["selectLevel_luoji"] = "Canvas:luoji_SelectGame",
+        ["selectLevel_yuyan"] = "Canvas:yuyan_SelectGame",
+        ["match_selectLevel"] = "Canvas/bookPage:BookPage",
+        ["match_gm"] = "Canvas:GM_Main",
+        ["selectLevel_hrd"] = "Canvas/bookPage:hrd_BookPage",
+        ["gm_hrd"] = "Canvas:hrd_gm",
+        ["Editor"] = "Canvas:Editor",
+    };
+
+    /// <summary>Prefab path below prefabs/ -> the components it holds beyond lazy ones.</summary>
+    public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
+    {
+        ["MyAudioManager"] = "AudioSource,AudioSource,AudioSource,AudioManager",
+        ["AboutWnd"] = "About",
+        ["toast"] = "ToastHandler",
+    };
+
+    public static bool Interactive;
+
+    public static void Boot()
+    {
+        Engine.Reset();
+        Engine.SceneBuilder = name =>
+        {
+            if (!Scenes.TryGetValue(name, out var table)) return false;
+            foreach (var entry in table.Split(';'))
+            {
+                var parts = entry.Split(':');
+                var go = GameObject.Find(parts[0].Trim());
+                foreach (var script in parts[1].Split(',')) go.GetComponent(Engine.FindType(script.Trim()));
+            }
+            return true;
+        };
+        Engine.PrefabTable = name => Prefabs.TryGetValue(name, out var list) ? list.Split(',').Select(Engine.FindType).ToArray() : Type.EmptyTypes;
+        Engine.LoadScene("loading");
+        Engine.Frame();
+        Engine.Run(1);
+    }
+
+    static int Main()
+    {
+        Interactive = !Console.IsInputRedirected;
+        Console.OutputEncoding = new UTF8Encoding(false);
+        Console.InputEncoding = new UTF8Encoding(false);
+        Boot();
+        string line;
+        while (!Engine.QuitRequested && (Interactive ? Prompt() : true) && (line = Console.ReadLine()) != null)
+            Exec(line);
+        return 0;
+    }
+    static bool Prompt() { Console.Write("> "); return true; }
+
+    /// <summary>Runs one command line; what it prints goes to the output (and is returned).</summary>
+    public static string Exec(string line)
+    {
+        var sb = new StringBuilder();
+        var old = Engine.Output;
+        Engine.Output = s => { sb.AppendLine(s); old(s); };
+        try { Command(line.Trim()); }
+        catch (Exception e) { Engine.Print("error: " + (e.InnerException ?? e).Message); }
+        finally { Engine.Output = old; }
+        return sb.ToString();
+    }
+
+    static void Command(string line)
+    {
+        var words = Split(line);
+        if (words.Count == 0) return;
+        switch (words[0])
+        {
+            case "tree": Tree(words.Count > 1 ? words[1] : null); return;
+            case "wait": Engine.Run(float.Parse(words[1])); return;
+            case "quit": Engine.QuitRequested = true; return;
+            case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
+            case "tap":
+                var b = Resolve(words[1]).GetComponent<Button>();
+                if (!b.isActiveAndEnabled || !b.interactable) Engine.Print("(not interactable)"); else b.onClick.Invoke();
+                break;
+            case "call":
+            {
+                var (comp, member) = Member(words[1], words[2]);
+                var m = comp.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                    .First(x => x.Name == member && x.GetParameters().Length == words.Count - 3);
+                var args = m.GetParameters().Select((p, i) => Convert(words[i + 3], p.ParameterType)).ToArray();
+                var r = m.Invoke(comp, args);
+                if (r is System.Collections.IEnumerator e) ((MonoBehaviour)comp).StartCoroutine(e);
+                else if (m.ReturnType != typeof(void)) Engine.Print("= " + r);
+                break;
+            }
+            case "set":
+            {
+                var (comp, member) = Member(words[1], words[2]);
+                var value = string.Join(" ", words.Skip(3));
+                var f = comp.GetType().GetField(member);
+                if (f != null) f.SetValue(comp, Convert(value, f.FieldType));
+                else { var p = comp.GetType().GetProperty(member); p.SetValue(comp, Convert(value, p.PropertyType)); }
+                break;
+            }
+            default: Engine.Print("unknown command: " + words[0]); return;
+        }
+        Engine.Frame();
+    }
+
+    static List<string> Split(string line)
+    {
+        var words = new List<string>();
+        foreach (var w in line.Split('"').Select((s, i) => (s, i)))
+            if (w.i % 2 == 1) words.Add(w.s); else words.AddRange(w.s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+        return words;
+    }
+
+    static (Component, string) Member(string path, string spec)
+    {
+        var dot = spec.LastIndexOf('.');
+        return (Resolve(path).GetComponent(Engine.FindType(spec.Substring(0, dot)) ?? throw new Exception("no script " + spec.Substring(0, dot))), spec.Substring(dot + 1));
+    }
+
+    static object Convert(string s, Type t) => t == typeof(string) ? s : TypeDescriptor.GetConverter(t).ConvertFromInvariantString(s);
+
+    /// <summary>A path as `tree` prints it: name[i] picks the i-th of siblings with the same name.</summary>
+    public static GameObject Resolve(string path)
+    {
+        GameObject go = null;
+        foreach (var part in path.Trim('/').Split('/'))
+        {
+            var br = part.IndexOf('[');
+            var name = br < 0 ? part : part.Substring(0, br);
+            int idx = br < 0 ? 0 : int.Parse(part.Substring(br + 1).TrimEnd(']'));
+            var same = (go == null ? Roots() : Children(go)).Where(g => g.name == name).ToList();
+            go = idx < same.Count ? same[idx] : go == null ? GameObject.Find(name) : go.transform.Find(name).gameObject;
+        }
+        return go;
+    }
+    static IEnumerable<GameObject> Roots() => Engine.Roots();
+    static IEnumerable<GameObject> Children(GameObject g) => Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).gameObject);
+
+    static void Tree(string path)
+    {
+        if (path == null) foreach (var r in Label(Roots().Where(g => g.activeSelf))) Print(r.go, r.label, 0);
+        else { var go = Resolve(path); Print(go, path, 0); }
+    }
+    static IEnumerable<(GameObject go, string label)> Label(IEnumerable<GameObject> list)
+    {
+        var l = list.ToList();
+        return l.Select(g => (g, l.Count(x => x.name == g.name) > 1 ? g.name + "[" + l.Where(x => x.name == g.name).ToList().IndexOf(g) + "]" : g.name));
+    }
+    static void Print(GameObject go, string label, int depth)
+    {
+        var sb = new StringBuilder(new string(' ', depth * 2) + label);
+        foreach (var c in go.GetComponents<Component>())
+            switch (c)
+            {
+                case Text t: sb.Append(" text=\"" + t.text.Replace("\n", "\\n") + "\"" + (t.color != Color.white ? " color=" + t.color : "")); break;
+                case Image i: sb.Append(" image=" + (i.sprite != null ? i.sprite.name : "none") + (i.color != Color.white ? " color=" + i.color : "")); break;
+                case Button b: sb.Append(b.interactable ? " [button]" : " [button disabled]"); break;
+                case Dropdown d: sb.Append(" dropdown=" + d.value); break;
+                case MonoBehaviour m when !(m is Selectable) && m.GetType().Assembly.GetName().Name == "Assembly-CSharp": sb.Append(" {" + m.GetType().Name + "}"); break;
+            }
+        Engine.Print(sb.ToString());
+        var kids = Label(Children(go).Where(g => g.activeSelf)).ToList();
+        foreach (var k in kids) Print(k.go, k.label, depth + 1);
+    }
+}
