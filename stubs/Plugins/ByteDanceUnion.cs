@@ -6,12 +6,9 @@ namespace ByteDance.Union
 {
     public static class SDK
     {
-        static bool s_started;
-
         public static AdNative CreateAdNative()
         {
-            if (!s_started) Debug.Log("[ad] ByteDance Union SDK started");
-            s_started = true;
+            Debug.Log("[ad] ByteDance Union SDK started");
             return new AdNative();
         }
     }
