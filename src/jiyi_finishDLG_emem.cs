@@ -54,8 +54,8 @@ public class jiyi_finishDLG_emem : MonoBehaviour {
         gameObject.transform.DOLocalMove(vec, 0.5f, false);
 
         int level =  GameObject.Find("Canvas/GM_EMEM").GetComponent<gm_jiyi_emem>().m_goalNumber - 1;
-        if (level < 0) {
-            level = 0;
+        if (level < 1) {
+            level = 1;
         }
         GameObject.Find("Canvas/GM_EMEM").GetComponent<gm_jiyi_emem>().startGame(level);
     }
