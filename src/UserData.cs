@@ -215,8 +215,8 @@ public class UserData
         PlayerPrefs.SetInt("setting_colorFlag", g_settingInfo.m_colorFlag);
         PlayerPrefs.SetInt("setting_boxClickAction", g_settingInfo.m_boxClickAction);
         PlayerPrefs.SetInt("setting_ageIndexForCeyanMode", g_settingInfoCeyan.m_ageIndex);
-        PlayerPrefs.SetInt("setting_execMode", g_settingInfoCeyan.m_execMode);
-        PlayerPrefs.SetInt("setting_countDown", g_settingInfoCeyan.m_countDown);
+        PlayerPrefs.SetInt("setting_execMode", g_settingInfo.m_execMode);
+        PlayerPrefs.SetInt("setting_countDown", g_settingInfo.m_countDown);
 
         PlayerPrefs.SetFloat("best_time3", g_bestTime3);
         PlayerPrefs.SetFloat("best_time4", g_bestTime4);
