@@ -37,7 +37,7 @@ public static class Host
         ["match_selectLevel"] = "Canvas/bookPage:BookPage",
         ["match_gm"] = "Canvas:GM_Main",
         ["selectLevel_hrd"] = "Canvas/bookPage:hrd_BookPage",
-        ["gm_hrd"] = "Canvas:hrd_gm",
+        ["gm_hrd"] = "Canvas:hrd_gm; Canvas/HELP_DLG/prefabPageItem:Image",
         ["Editor"] = "Canvas:Editor",
     };
 

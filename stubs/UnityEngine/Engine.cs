@@ -156,7 +156,11 @@ namespace UnityEngine
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly) yield return f;
         }
 
-        /// <summary>What the Inspector would have set: empty lists and strings, components and named child objects.</summary>
+        /// <summary>The object itself or its nearest ancestor of that name (a page pointing at its enclosing page), else a child of that name.</summary>
+        static Transform Named(Transform t, string n) { for (var a = t; a != null; a = a.parent) if (a.name == n) return a; return t.Find(n); }
+
+        /// <summary>What the Inspector would have set: empty lists and strings, components (on a child named after the field
+        /// if the scene has one, else on the object itself) and named child objects.</summary>
         static void Fill(MonoBehaviour mb)
         {
             foreach (var f in Serialized(mb.GetType()))
@@ -167,10 +171,11 @@ namespace UnityEngine
                 if (ft == typeof(string)) v = "";
                 else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
-                else if (ft == typeof(GameObject)) v = mb.transform.Find(f.Name).gameObject;
+                else if (ft == typeof(GameObject)) v = Named(mb.transform, f.Name).gameObject;
                 else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
-                    v = IsGameScript(ft) ? mb.transform.Find(f.Name).gameObject.GetComponent(ft)
-                        : typeof(Transform).IsAssignableFrom(ft) ? mb.transform.Find(f.Name) : mb.gameObject.GetComponent(ft);
+                    v = IsGameScript(ft) ? Named(mb.transform, f.Name).gameObject.GetComponent(ft)
+                        : typeof(Transform).IsAssignableFrom(ft) ? Named(mb.transform, f.Name)
+                        : (mb.transform.m_children.Find(c => c.name == f.Name && !c.m_destroyed) ?? mb.transform).gameObject.GetComponent(ft);
                 if (v != null) f.SetValue(mb, v);
             }
         }
