@@ -47,6 +47,13 @@ public static class Host
         ["MyAudioManager"] = "AudioSource,AudioSource,AudioSource,AudioManager",
         ["AboutWnd"] = "About",
         ["toast"] = "ToastHandler",
+        ["SendMe_DLG"] = "Feedback",
+        ["PaiHang_DLG"] = "shuerte_paiHangDLG",
+        ["mineWindow"] = "",
+        ["moreDLG"] = "MorePage",
+        ["Stats_DLG"] = "shuerte_StatsDLG",
+        ["AgreementWnd"] = "AgreementWnd",
+        ["PrivacyWnd"] = "AgreementWnd",
     };
 
     public static bool Interactive;
@@ -65,7 +72,7 @@ public static class Host
             }
             return true;
         };
-        Engine.PrefabTable = name => Prefabs.TryGetValue(name, out var list) ? list.Split(',').Select(Engine.FindType).ToArray() : Type.EmptyTypes;
+        Engine.PrefabTable = name => Prefabs.TryGetValue(name, out var list) ? list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(Engine.FindType).ToArray() : null;
         Engine.LoadScene("loading");
         Engine.Frame();
         Engine.Run(1);

@@ -14,8 +14,8 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         /// <summary>Builds a scene by name (the host's scene table); false if there is no such scene.</summary>
         public static Func<string, bool> SceneBuilder = n => false;
-        /// <summary>The components a prefab holds beyond lazy ones (the host's prefab table).</summary>
-        public static Func<string, Type[]> PrefabTable = n => Type.EmptyTypes;
+        /// <summary>The components a prefab holds beyond lazy ones (the host's prefab table); null for a prefab not in it.</summary>
+        public static Func<string, Type[]> PrefabTable = n => null;
         public static event Action Tick;
         public static bool QuitRequested;
 
@@ -109,7 +109,12 @@ namespace UnityEngine
             var parts = path.TrimStart('/').Split(new[] { '/' }, 2);
             var go = s_roots.LastOrDefault(g => g.name == parts[0] && !g.m_destroyed)
                      ?? AllObjects().FirstOrDefault(g => g.name == parts[0]) ?? new GameObject(parts[0], false);
-            return parts.Length > 1 ? go.transform.Find(parts[1]).gameObject : go;
+            if (parts.Length == 1) return go;
+            // an object made from a prefab of the table is not part of the scene: there only once instantiated
+            var names = parts[1].Split('/');
+            Transform t = go.transform;
+            foreach (var n in names) t = t?.m_children.Find(c => c.name == n && !c.m_destroyed);
+            return t == null && PrefabTable(names.Last()) != null ? null : go.transform.Find(parts[1]).gameObject;
         }
 
         internal static void DestroyNow(Object o)

@@ -167,7 +167,7 @@ namespace UnityEngine
             else if (path.StartsWith("prefabs/", StringComparison.OrdinalIgnoreCase) && (type == typeof(Object) || type == typeof(GameObject)))
             {
                 var go = new GameObject(Path.GetFileName(path), true);
-                foreach (var t in Engine.PrefabTable(path.Substring(8))) go.AddComponent(t);
+                foreach (var t in Engine.PrefabTable(path.Substring(8)) ?? Type.EmptyTypes) go.AddComponent(t);
                 o = go;
             }
             else
