@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    /// <summary>Scene name -> "path:Script,Script; path:Script".</summary>
+    /// <summary>Scene name -> "path:Script,Script; path:Script field=path" ("!name" starts inactive; {a,b} and {1..3} expand as in a shell).</summary>
     public static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
         ["loading"] = "Canvas:MyLoading",
@@ -34,12 +34,16 @@ public static class Host
         ["gm_jmz"] = "Canvas:gm_zyl_jmz",
         ["selectLevel_luoji"] = "Canvas:luoji_SelectGame",
         ["selectLevel_yuyan"] = "Canvas:yuyan_SelectGame",
-        ["match_selectLevel"] = "Canvas/bookPage:BookPage",
-        ["match_gm"] = "Canvas:GM_Main",
+        ["match_selectLevel"] = "Canvas:BookPage; Canvas/levelPage:LevelPage bookPage=Canvas/bookPage levelPage=Canvas/levelPage; Canvas/levelPage/!prefabPageItem/!prefabItem:SelectItem",
+        ["match_gm"] = "Canvas:GM_Main" + Boards("Canvas/{BG,TIP_DLG}/timuPanel/"),
         ["selectLevel_hrd"] = "Canvas/bookPage:hrd_BookPage",
         ["gm_hrd"] = "Canvas:hrd_gm",
-        ["Editor"] = "Canvas:Editor",
+        ["Editor"] = "Canvas:Editor" + Boards("Canvas/"),
     };
+
+    /// <summary>The matchstick boards under a path, all sticks in place (their Start runs before a level is laid on them).</summary>
+    static string Boards(string at) => string.Concat(Enumerable.Range(2, 4).Select(n => $"; {at}!mapHandler_Rect{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second}}:StickSlot; {at}!mapHandler_Tri{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second,third}}:StickSlot"))
+        + $"; {at}!mapHandler_Exp/{{number1,number2,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp2/{{number11,number12,number21,number22,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp{{,2}}/symbol/stickSlot_{{1..4}}:StickSlot; {at}!mapHandler_Exp{{,2}}/eq/stickSlot_{{1..2}}:StickSlot";
 
     /// <summary>Prefab path below prefabs/ -> the components it holds beyond lazy ones.</summary>
     public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
@@ -51,37 +55,62 @@ public static class Host
 
     public static bool Interactive;
 
-    public static void Boot()
+    public static void Boot(string scene = "loading")
     {
         Engine.Reset();
         Engine.SceneBuilder = name =>
         {
             if (!Scenes.TryGetValue(name, out var table)) return false;
-            foreach (var entry in table.Split(';'))
+            foreach (var entry in table.Split(';').SelectMany(Expand))
             {
                 var parts = entry.Split(':');
-                var go = GameObject.Find(parts[0].Trim());
-                foreach (var script in parts[1].Split(',')) go.GetComponent(Engine.FindType(script.Trim()));
+                GameObject go = null;
+                foreach (var seg in parts[0].Trim().Split('/'))
+                {
+                    go = go == null ? GameObject.Find(seg.TrimStart('!')) : go.transform.Find(seg.TrimStart('!')).gameObject;
+                    if (seg[0] == '!') go.SetActive(false);
+                }
+                foreach (var w in parts[1].Split(',').Select(x => x.Trim().Split(' ')))
+                {
+                    var c = go.GetComponent(Engine.FindType(w[0]));
+                    foreach (var f in w.Skip(1).Select(x => x.Split('=')))
+                    {
+                        var fi = c.GetType().GetField(f[0]);
+                        GameObject.DestroyImmediate((GameObject)fi.GetValue(c)); // the blank child the default made
+                        fi.SetValue(c, GameObject.Find(f[1]));
+                    }
+                }
             }
             return true;
         };
         Engine.PrefabTable = name => Prefabs.TryGetValue(name, out var list) ? list.Split(',').Select(Engine.FindType).ToArray() : Type.EmptyTypes;
-        Engine.LoadScene("loading");
+        Engine.LoadScene(scene);
         Engine.Frame();
         Engine.Run(1);
     }
 
-    static int Main()
+    static int Main(string[] args)
     {
         Interactive = !Console.IsInputRedirected;
         Console.OutputEncoding = new UTF8Encoding(false);
         Console.InputEncoding = new UTF8Encoding(false);
-        Boot();
+        Boot(args.Length > 0 ? args[0] : "loading");
         string line;
         while (!Engine.QuitRequested && (Interactive ? Prompt() : true) && (line = Console.ReadLine()) != null)
             Exec(line);
         return 0;
     }
+    static IEnumerable<string> Expand(string s)
+    {
+        int i = s.IndexOf('{');
+        if (i < 0) return new[] { s };
+        int j = s.IndexOf('}', i);
+        var body = s.Substring(i + 1, j - i - 1);
+        var r = body.Split(new[] { ".." }, 0);
+        var opts = r.Length == 2 ? Enumerable.Range(int.Parse(r[0]), int.Parse(r[1]) - int.Parse(r[0]) + 1).Select(n => n.ToString()) : body.Split(',');
+        return opts.SelectMany(o => Expand(s.Substring(0, i) + o + s.Substring(j + 1)));
+    }
+
     static bool Prompt() { Console.Write("> "); return true; }
 
     /// <summary>Runs one command line; what it prints goes to the output (and is returned).</summary>
