@@ -225,7 +225,7 @@ public static class Host
                 case Button b: sb.Append(b.interactable ? " [button]" : " [button disabled]"); break;
                 case Dropdown d: sb.Append(" dropdown=" + d.value); break;
                 case XCharts.LineChart lc: sb.Append(" chart=" + string.Join(",", lc.series.SelectMany(x => x).Select(x => (float)x))); break;
-                case MonoBehaviour m when !(m is Selectable) && m.GetType().Assembly.GetName().Name == "Assembly-CSharp": sb.Append(" {" + m.GetType().Name + "}"); break;
+                case MonoBehaviour m when m.GetType().Assembly.GetName().Name == "Assembly-CSharp": sb.Append(" {" + m.GetType().Name + "}"); break;
             }
         Engine.Print(sb.ToString());
         var kids = Label(Children(go).Where(g => g.activeSelf)).ToList();
