@@ -19,7 +19,6 @@ namespace UnityEngine
         public static event Action Tick;
         public static bool QuitRequested;
 
-        internal static bool s_building;
         internal static readonly List<GameObject> s_roots = new List<GameObject>();
         internal static readonly HashSet<GameObject> s_keep = new HashSet<GameObject>();
         internal static readonly List<Object> s_toDestroy = new List<Object>();
@@ -138,7 +137,7 @@ namespace UnityEngine
 
         // ---- components ----
         static readonly Stack<Type> s_filling = new Stack<Type>();
-        internal static Component Add(GameObject go, Type t, object unused)
+        internal static Component Add(GameObject go, Type t)
         {
             var c = (Component)Activator.CreateInstance(t, true);
             c.m_go = go;
@@ -200,7 +199,6 @@ namespace UnityEngine
             if (m == null) return null;
             try { return m.Invoke(o, null); } catch (Exception e) { PrintException(e); return null; }
         }
-        internal static object CallByName(object o, string method) => FindMethod(o.GetType(), method)?.Invoke(o, null);
 
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
         public static Type FindType(string name)

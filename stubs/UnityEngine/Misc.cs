@@ -13,22 +13,20 @@ namespace UnityEngine
     /// <summary>The one settings file (settings.json, or the file PROGRAM_SETTINGS names); relative paths are relative to it.</summary>
     public static class EngineSettings
     {
-        public static string DataRoot, PersistentDataPath, Version = "1.0.0", FileDialogPath = "", SettingsFile;
+        public static string DataRoot, PersistentDataPath, Version = "1.0.0";
         public static Dictionary<string, string> HostMap = new Dictionary<string, string>();
-        public static JObject Json = new JObject();
 
         static EngineSettings()
         {
-            SettingsFile = Environment.GetEnvironmentVariable("PROGRAM_SETTINGS") ?? Locate(Environment.CurrentDirectory) ?? Locate(AppDomain.CurrentDomain.BaseDirectory);
-            var dir = SettingsFile != null ? Path.GetDirectoryName(Path.GetFullPath(SettingsFile)) : Environment.CurrentDirectory;
-            if (SettingsFile != null) Json = JObject.Parse(File.ReadAllText(SettingsFile));
-            string P(string key, string def) => Path.GetFullPath(Path.Combine(dir, (string)Json[key] ?? def));
+            var file = Environment.GetEnvironmentVariable("PROGRAM_SETTINGS") ?? Locate(Environment.CurrentDirectory) ?? Locate(AppDomain.CurrentDomain.BaseDirectory);
+            var dir = file != null ? Path.GetDirectoryName(Path.GetFullPath(file)) : Environment.CurrentDirectory;
+            var json = file != null ? JObject.Parse(File.ReadAllText(file)) : new JObject();
+            string P(string key, string def) => Path.GetFullPath(Path.Combine(dir, (string)json[key] ?? def));
             DataRoot = P("dataRoot", ".");
             PersistentDataPath = P("persistentDataPath", "persistent");
-            Version = (string)Json["version"] ?? Version;
-            FileDialogPath = (string)Json["fileDialogPath"] ?? "";
-            HostMap = Json["hostMap"]?.ToObject<Dictionary<string, string>>() ?? HostMap;
-            Environment.SetEnvironmentVariable("PROGRAM_FILE_DIALOG", FileDialogPath);
+            Version = (string)json["version"] ?? Version;
+            HostMap = json["hostMap"]?.ToObject<Dictionary<string, string>>() ?? HostMap;
+            Environment.SetEnvironmentVariable("PROGRAM_FILE_DIALOG", (string)json["fileDialogPath"] ?? "");
         }
         static string Locate(string d)
         {
@@ -45,24 +43,19 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time, deltaTime = Engine.Step, timeScale = 1;
+        public static float time, deltaTime = Engine.Step;
         public static int frameCount;
-        public static float unscaledDeltaTime => deltaTime;
-        public static float realtimeSinceStartup => time;
     }
 
-    public enum KeyCode { None, Escape, Return, Space, Backspace, Menu }
+    public enum KeyCode { None, Escape }
     public static class Input
     {
         internal static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
         public static void Press(KeyCode k) => s_down.Add(k);
         public static bool GetKeyDown(KeyCode k) => s_down.Contains(k);
-        public static bool GetKey(KeyCode k) => s_down.Contains(k);
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-    public interface ILogger { bool logEnabled { get; set; } void Log(string tag, object message); void Log(object message); }
-    public class Logger : ILogger
+    public class Logger
     {
         public bool logEnabled { get; set; } = true;
         public void Log(string tag, object message) { if (logEnabled) Engine.Print(tag + ": " + message); }
@@ -70,15 +63,11 @@ namespace UnityEngine
     }
     public static class Debug
     {
-        public static ILogger unityLogger = new Logger();
+        public static Logger unityLogger = new Logger();
         public static void Log(object m) => unityLogger.Log(m);
-        public static void LogWarning(object m) => unityLogger.Log(m);
-        public static void LogError(object m) => unityLogger.Log(m);
-        public static void LogFormat(string f, params object[] a) => unityLogger.Log(string.Format(f, a));
     }
 
-    public enum SystemLanguage { Chinese = 6, ChineseSimplified = 40, ChineseTraditional = 41, English = 10 }
-    public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, WindowsEditor = 7, LinuxPlayer = 13 }
+    public enum SystemLanguage { Chinese = 6, ChineseSimplified = 40 }
     public static class Application
     {
         public static string persistentDataPath => EngineSettings.PersistentDataPath;
@@ -86,7 +75,6 @@ namespace UnityEngine
         public static string dataPath => EngineSettings.DataRoot;
         public static string version => EngineSettings.Version;
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static void OpenURL(string url) => Engine.Print("Application.OpenURL " + url);
         public static void Quit() { Engine.Print("Application.Quit"); Engine.QuitRequested = true; }
     }
@@ -122,9 +110,6 @@ namespace UnityEngine
         public static void SetInt(string k, int v) => Set(k, v);
         public static void SetFloat(string k, float v) => Set(k, v);
         public static void SetString(string k, string v) => Set(k, v);
-        public static bool HasKey(string k) => Values.ContainsKey(k);
-        public static void DeleteKey(string k) { Values.Remove(k); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -143,13 +128,11 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
         public TextAsset(string text) { this.text = text; }
     }
     /// <summary>Missing art: a blank placeholder that keeps its path as its name.</summary>
     public class Sprite : Object { }
     public class AudioClip : Object { }
-    public class Material : Object { }
 
     public static class Resources
     {
@@ -189,11 +172,10 @@ namespace UnityEngine
     public partial class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
+        public bool loop;
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; if (clip != null) Engine.Print("[audio] play " + clip.name + (loop ? " (loop)" : "")); }
-        public void PlayOneShot(AudioClip c) { if (c != null) Engine.Print("[audio] play " + c.name); }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
     }
@@ -202,10 +184,7 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Engine.Print("[particles] " + name + " play"); }
-        public void Play(bool withChildren) => Play();
         public void Stop() => isPlaying = false;
-        public void Stop(bool withChildren) => Stop();
-        public void Clear() { }
     }
 
     public partial class TextMesh : Component { public string text = ""; public Color color = Color.white; }
@@ -240,7 +219,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        public float progress => isDone ? 1 : 0;
-        public bool allowSceneActivation = true;
     }
 }

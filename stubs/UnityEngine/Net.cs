@@ -78,12 +78,9 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name; }
     public static class SceneManager
     {
         public static void LoadScene(string name) => Engine.LoadScene(name);
-        public static void LoadScene(int index) => Engine.Print("LoadScene by index is not supported");
-        public static Scene GetActiveScene() => new Scene { name = Engine.SceneName };
     }
 }
 
@@ -94,5 +91,5 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.U2D
 {
-    public class SpriteAtlas : Object { public Sprite GetSprite(string name) => new Sprite { name = name }; }
+    public class SpriteAtlas : Object { }
 }

@@ -9,7 +9,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
@@ -44,14 +43,9 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool worldStays) => Engine.Clone(original, parent, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, parent, position, rotation);
-        public static T FindObjectOfType<T>() where T : Object => Engine.AllObjects().SelectMany(g => g.m_components).OfType<T>().FirstOrDefault();
     }
 
     public partial class GameObject : Object
@@ -61,7 +55,7 @@ namespace UnityEngine
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, Engine.s_building) { }
+        public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -91,10 +85,9 @@ namespace UnityEngine
             return GetComponent<T>();
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type t) => Engine.Add(this, t, null);
+        public Component AddComponent(Type t) => Engine.Add(this, t);
 
         public static GameObject Find(string path) => Engine.Find(path);
-        public static GameObject FindWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag);
     }
 
     public partial class Component : Object
@@ -121,20 +114,14 @@ namespace UnityEngine
     public partial class MonoBehaviour : Behaviour
     {
         internal bool m_started, m_awoken;
-        public bool useGUILayout;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.CallByName(this, method));
         public void StopCoroutine(Coroutine c) { if (c != null) c.m_stopped = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.s_coroutines) if (c.m_stack.Contains(routine)) c.m_stopped = true; }
-        public void StopAllCoroutines() { foreach (var c in Engine.s_coroutines) if (c.m_owner == this) c.m_stopped = true; }
 
         public void Invoke(string method, float time) => Engine.s_invokes.Add(new Engine.Timed { owner = this, method = method, at = Time.time + time, rate = -1 });
         public void InvokeRepeating(string method, float time, float rate) => Engine.s_invokes.Add(new Engine.Timed { owner = this, method = method, at = Time.time + time, rate = rate });
         public void CancelInvoke() => Engine.s_invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string method) => Engine.s_invokes.RemoveAll(i => i.owner == this && i.method == method);
-        public bool IsInvoking(string method) => Engine.s_invokes.Any(i => i.owner == this && i.method == method);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -148,7 +135,6 @@ namespace UnityEngine
     }
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float m_seconds; public WaitForSeconds(float seconds) { m_seconds = seconds; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
