@@ -8,9 +8,9 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InFlash, OutFlash, InOutFlash }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, InFlash }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast }
     public delegate void TweenCallback();
 
     public class Tween
@@ -45,7 +45,6 @@ namespace DG.Tweening
         }
         public void Kill(bool complete = false) { if (complete) Complete(); m_killed = true; }
         public void Pause() => m_paused = true;
-        public void Play() => m_paused = false;
     }
     public class Tweener : Tween { }
     public sealed class Sequence : Tween { }
@@ -84,7 +83,6 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.m_delay = delay; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.m_onComplete = action; return t; }
-        public static T Play<T>(this T t) where T : Tween { t.Play(); return t; }
     }
 
     public static class ShortcutExtensions
