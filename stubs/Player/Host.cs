@@ -60,8 +60,6 @@ public static class Host
         ["PrivacyWnd"] = "AgreementWnd",
     };
 
-    public static bool Interactive;
-
     public static void Boot(string scene = "loading")
     {
         Engine.Reset();
@@ -98,12 +96,12 @@ public static class Host
 
     static int Main(string[] args)
     {
-        Interactive = !Console.IsInputRedirected;
+        bool interactive = !Console.IsInputRedirected;
         Console.OutputEncoding = new UTF8Encoding(false);
         Console.InputEncoding = new UTF8Encoding(false);
         Boot(args.Length > 0 ? args[0] : "loading");
         string line;
-        while (!Engine.QuitRequested && (Interactive ? Prompt() : true) && (line = Console.ReadLine()) != null)
+        while (!Engine.QuitRequested && (!interactive || Prompt()) && (line = Console.ReadLine()) != null)
             Exec(line);
         return 0;
     }
