@@ -30,10 +30,6 @@ public class DicViewController : BaseController<DicViewItemData>
 
     private void OnItemClick(DicViewItemData data)
     {
-        if (!data.bEnable)
-        {
-            return;
-        }
         UserData.g_currPassPoemShuerte = data.rowId;
         Global.g_playSound("btn_click");
         SceneManager.LoadScene("gm_shuerte_poem");

@@ -169,7 +169,7 @@ public class Editor : MonoBehaviour
     {
         string mapData = GameObject.Find(m_currHandlerName).GetComponent<MapHandler>().exportMapData();
 
-        FileStream fs = new FileStream("MapData_TmpFile/export.json", FileMode.OpenOrCreate);
+        FileStream fs = new FileStream("MapData_TmpFile/export.json", FileMode.Create);
         byte[] data = System.Text.Encoding.UTF8.GetBytes(mapData);
         fs.Write(data, 0, data.Length);
         fs.Close();

@@ -54,7 +54,7 @@ public class FinishDlg : MonoBehaviour
 		}
 		
 		gameObject.transform.Find("a_v").GetComponent<Text>().text = string.Format("{0} + {1} = {2}",backupJingBiNum,totalAddJinbiNum,UserData.g_jinbiNum);
-		gameObject.transform.Find("passNumTxt").GetComponent<Text>().text = string.Format("{0} - {1}", UserData.g_currPassNum_match/100+1, UserData.g_currPassNum_match%100);
+		gameObject.transform.Find("passNumTxt").GetComponent<Text>().text = string.Format("{0} - {1}", (UserData.g_currPassNum_match-1)/100+1, (UserData.g_currPassNum_match-1)%100+1);
 		Invoke("playGuoGuanAnimation",1.2f);
 		InvokeRepeating("playEffection",1f,8f);
 	}

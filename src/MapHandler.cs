@@ -47,7 +47,6 @@ public class MapHandler : MonoBehaviour
 	// Use this for initialization
     void Awake()
     {
-		m_type = this.gameObject.name.Contains("Exp") ? MAP_TYPE.Exp : (MAP_TYPE)System.Enum.Parse(typeof(MAP_TYPE), this.gameObject.name.Replace("mapHandler_", ""));
 		if ( !this.gameObject.name.Contains("Exp") )
 		{
 			if ( UserData.g_currPassNum_match <= 100 )

@@ -44,6 +44,7 @@ public class DuelTests
             Assert.Equal(time, g.Text("Canvas/FINISH_DLG/toolPanel/Text"));
             g.Run("wait 1");
             Assert.Equal(time, g.Text("Canvas/BG/toolPanel/timer1"));
+            Assert.Equal(time, g.Text("Canvas/BG/toolPanel/timer2"));
             g.Run("call Canvas shuerte_gm_dz.restartClick", "wait 1");
             Assert.Equal(Color.white, g.Find("Canvas/READY_DLG/player1Ready").GetComponent<Image>().color);
             Assert.Equal(25, Board(g, 1).Count(b => !b.gameObject.activeSelf && !b.m_bfound));

@@ -14,7 +14,7 @@ public class MatchTests
         UserData.g_currEnablePassNum_match = open;
         UserData.g_jinbiNum = coins;
         g.Run("call Canvas StartScene.OnStartLuoji", "wait 1", "call Canvas luoji_SelectGame.OnMathFireStickClick", "wait 1", "call Canvas BookPage.onBookClick1", "wait 1",
-            $"call Canvas/levelPage/prefabPageItem(Clone)[0]/prefabItem(Clone)[{n - 1}] SelectItem.onClick", "wait 1");
+            $"call Canvas/levelPage/prefabPageItem(Clone)[{(n - 1) / 24}]/prefabItem(Clone)[{(n - 1) % 24}] SelectItem.onClick", "wait 1");
         Assert.Equal("match_gm", g.Scene);
         return g;
     }
@@ -52,15 +52,16 @@ public class MatchTests
     [Fact]
     public void RectLevelWonUnlocksNext()
     {
-        using (var g = Level(1))
+        using (var g = Level(100, 100))
         {
             Assert.Contains("移除2根火柴棒，使之形成3个正方形", g.Tree("Canvas/BG/titlePanel"));
             Assert.Equal("0 / 2", g.Text("Canvas/BG/titlePanel/txtActionNum"));
             g.Run(Click(Rect + "vertex1-1/stickSlot_first"), Click(Rect + "vertex1-1/stickSlot_second"), "wait 5");
             Assert.Equal("10 + 3 = 13", g.Text("Canvas/FINISH_DLG/a_v"));
-            Assert.Equal(2, PlayerPrefs.GetInt("currEnablePassNum_match"));
+            Assert.Equal("1 - 100", g.Text("Canvas/FINISH_DLG/passNumTxt"));
+            Assert.Equal(101, PlayerPrefs.GetInt("currEnablePassNum_match"));
             g.Run("call Canvas/FINISH_DLG FinishDlg.nextTimu", "wait 1");
-            Assert.Equal("第 2 关", g.Text("Canvas/BG/bottomPanel/passNumTxt"));
+            Assert.Equal("第 101 关", g.Text("Canvas/BG/bottomPanel/passNumTxt"));
         }
     }
 
@@ -130,6 +131,30 @@ public class MatchTests
             Assert.False(g.Find("Canvas/mapHandler_Tri2").activeSelf);
             Assert.Equal(level.question_data, g.Find("Canvas/mapHandler_Rect2").GetComponent<MapHandler>().exportMapData());
             Environment.SetEnvironmentVariable("PROGRAM_FILE_DIALOG", "");
+        }
+    }
+
+    [Fact]
+    public void EditorBoardsQuickExportTheirOwnShape()
+    {
+        using (var g = new Game())
+        {
+            var cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(g.Dir, "MapData_TmpFile")).Parent.FullName;
+            Engine.LoadScene("Editor");
+            g.Run("wait 1");
+            try
+            {
+                foreach (var b in new[] { "Rect2", "Rect3", "Rect4", "Rect5", "Tri5", "Tri4", "Tri3", "Tri2", "Exp" })
+                {
+                    g.Run($"call Canvas Editor.On{b}Click", "call Canvas Editor.exportMapDataSimple");
+                    var rows = File.ReadAllText("MapData_TmpFile/export.json").Split('|');
+                    int n = b == "Exp" ? -1 : b[b.Length - 1] - '0';
+                    Assert.Equal(n + 2, rows.Length);
+                    if (n > 0) Assert.All(rows, r => Assert.Equal((b[0] == 'R' ? 2 : 3) * (n + 1), r.Length));
+                }
+            }
+            finally { Environment.CurrentDirectory = cwd; }
         }
     }
 }

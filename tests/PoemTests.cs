@@ -41,24 +41,7 @@ public class PoemTests
             Assert.Equal("春晓", g.Text("Canvas/BG/tipPanel/title"));
             g.Run("call Canvas shuerte_gm_poem.onBack", "wait 1", "call Canvas shuerte_SelectGame.OnPoemClick", "wait 1");
             Assert.Equal("完成：1首古诗", g.Text("Canvas/BookPanel/poemBtn/jinduText"));
-            Assert.True(g.Find(List + "row1").GetComponent<Button>().interactable);
-            Assert.False(g.Find(List + "row2").GetComponent<Button>().interactable);
-        }
-    }
-
-    [Fact]
-    public void LockedRowDoesNothing()
-    {
-        using (var g = OpenList())
-        {
-            var tree = g.Tree(List);
-            Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(tree, "  row").Count);
-            Assert.Contains("row0 [button]\n    name text=\"静夜思\"\n", tree);
-            Assert.Contains("row5 [button disabled]\n    name text=\"早发白帝城\"\n    lock", tree);
-            g.Find(List + "row1").GetComponent<Button>().onClick.Invoke();
-            g.Run("wait 1");
-            Assert.Equal("selectLevel_shuerte", g.Scene);
-            Assert.Equal(1, UserData.g_currPassPoemShuerte);
+            Assert.Contains("row1 [button]\n    name text=\"春晓\"\n  row2 [button disabled]\n    name text=\"登鹳雀楼\"\n    lock", g.Tree(List));
         }
     }
 

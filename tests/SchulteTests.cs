@@ -36,7 +36,8 @@ public class SchulteTests
             Set(g, "Panel/boxType/Dropdown", 1, "BlockKind");
             Assert.Contains("字母只在5X5下有效", g.Run("wait 0.5", "tree Canvas/toastPanel"));
             Assert.Equal(new[] { 4, 2, 0, 1, 0, 1 }, new[] { "sizeKind", "execMode", "countDown", "colorFlag", "boxClickAction", "blockKind" }.Select(k => PlayerPrefs.GetInt("setting_" + k)));
-            Assert.Contains("image=pic/gm_shuerte/h1", g.Run("call Canvas shuerte_SetDlg.showHelp", "wait 1", "tree Canvas"));
+            g.Run("call Canvas shuerte_SetDlg.showHelp", "wait 1", "call Canvas shuerte_SetDlg.showHelp", "wait 1");
+            Assert.Equal(new[] { "pic/gm_shuerte/h0", "pic/gm_shuerte/h1" }, g.Find("Canvas/HELP_DLG").GetComponentsInChildren<Image>().Select(i => i.sprite.name));
             var t = g.Run("call Canvas shuerte_SetDlg.onBack", "wait 1", "call Canvas shuerte_SelectGame.OnExerClick", "wait 1", "tree Canvas");
             Assert.Contains("colorDD dropdown=1\n  hideDD dropdown=0\n  cdDD dropdown=0\n  modeDD dropdown=2\n  sizeDD dropdown=1", t);
             g.Run("call Canvas shuerte_SetDlg.onStart", "wait 1");

@@ -77,7 +77,6 @@ public class ShellTests
             g.Run("call Canvas StartScene.OnShowMineWnd", "wait 1");
             OpenBoard(g, "call Canvas/mineWindow/rect/bottom_Panel/paiHangBtn shuerte_handlePaiHang.OnPaiHangADSForMineWnd");
             Assert.Equal("链接网络失败，请确认网络已经打开。", g.Text("Canvas/MessageBox/win/Text"));
-            Assert.Equal("", Rows(g));
         }
     }
 

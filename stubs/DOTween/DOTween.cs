@@ -145,5 +145,5 @@ namespace DG.Tweening
     }
 }
 
-namespace DG.Tweening.Core { public class TweenerCore<T1, T2, TPlugOptions> : Tweener { } }
+namespace DG.Tweening.Core { internal class CoreNamespace { } }
 namespace DG.Tweening.Plugins { internal class PluginsNamespace { } }

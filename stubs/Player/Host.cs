@@ -13,19 +13,19 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    /// <summary>Scene name -> "path:Script,Script; path:Script field=path" ("!name" starts inactive; {a,b} and {1..3} expand as in a shell).</summary>
+    /// <summary>Scene name -> "path:Script,Script; path:Script field=path field=value" ("!name" starts inactive; {a,b} and {1..3} expand as in a shell).</summary>
     public static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
         ["loading"] = "Canvas:MyLoading",
         ["StartScene"] = "Canvas:StartScene",
         ["selectLevel_shuerte"] = "Canvas:shuerte_SelectGame",
         ["setting"] = "Canvas:shuerte_SetDlg",
-        ["gm"] = "Canvas:shuerte_gm",
+        ["gm"] = "Canvas:shuerte_gm" + Help,
         ["selectLevel"] = "Canvas:shuerte_testSelect",
         ["gm_shuerte_poem"] = "Canvas:shuerte_gm_poem",
         ["gm_shuerte_cy"] = "Canvas:shuerte_gm_cy",
-        ["gm_shuerte_dz"] = "Canvas:shuerte_gm_dz",
-        ["gm_duizhan"] = "Canvas:shuerte_gm_dz",
+        ["gm_shuerte_dz"] = Duel,
+        ["gm_duizhan"] = Duel,
         ["selectLevel_jiyi"] = "Canvas:jiyi_SelectGame",
         ["gm_jiyi"] = "Canvas:gm_jiyi",
         ["selectLevel_zyl"] = "Canvas:zyl_SelectGame",
@@ -37,61 +37,75 @@ public static class Host
         ["match_selectLevel"] = "Canvas:BookPage; Canvas/levelPage:LevelPage bookPage=Canvas/bookPage; Canvas/levelPage/!prefabPageItem/!prefabItem:SelectItem",
         ["match_gm"] = "Canvas:GM_Main" + Boards("Canvas/{BG,TIP_DLG}/timuPanel/"),
         ["selectLevel_hrd"] = "Canvas/bookPage:hrd_BookPage",
-        ["gm_hrd"] = "Canvas:hrd_gm; Canvas/HELP_DLG/prefabPageItem:Image",
+        ["gm_hrd"] = "Canvas:hrd_gm" + Help,
         ["Editor"] = "Canvas:Editor" + Boards("Canvas/"),
     };
 
-    /// <summary>The matchstick boards under a path, all sticks in place (their Start runs before a level is laid on them).</summary>
-    static string Boards(string at) => string.Concat(Enumerable.Range(2, 4).Select(n => $"; {at}!mapHandler_Rect{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second}}:StickSlot; {at}!mapHandler_Tri{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second,third}}:StickSlot"))
-        + $"; {at}!mapHandler_Exp/{{number1,number2,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp2/{{number11,number12,number21,number22,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp{{,2}}/symbol/stickSlot_{{1..4}}:StickSlot; {at}!mapHandler_Exp{{,2}}/eq/stickSlot_{{1..2}}:StickSlot";
+    const string Help = "; Canvas/HELP_DLG/!prefabPageItem:Image";
+    const string Duel = "Canvas:shuerte_gm_dz; Canvas/BG/toolPanel/timer1:TimeCounter2 text_timeSpend2=Canvas/BG/toolPanel/timer2" + Help;
 
-    /// <summary>Prefab path below prefabs/ -> the components it holds beyond lazy ones.</summary>
+    /// <summary>The matchstick boards under a path, all sticks in place (their Start runs before a level is laid on them).</summary>
+    static string Boards(string at) => string.Concat(Enumerable.Range(2, 4).Select(n => $"; {at}!mapHandler_Rect{n}:MapHandler m_type=Rect{n}; {at}!mapHandler_Tri{n}:MapHandler m_type=Tri{n}; {at}!mapHandler_Rect{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second}}:StickSlot; {at}!mapHandler_Tri{n}/vertex{{1..{n + 2}}}-{{1..{n + 1}}}/stickSlot_{{first,second,third}}:StickSlot"))
+        + $"; {at}!mapHandler_Exp{{,2}}:MapHandler m_type=Exp; {at}!mapHandler_Exp/{{number1,number2,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp2/{{number11,number12,number21,number22,result1,!result2}}/stickSlot_{{1..7}}:StickSlot; {at}!mapHandler_Exp{{,2}}/symbol/stickSlot_{{1..4}}:StickSlot; {at}!mapHandler_Exp{{,2}}/eq/stickSlot_{{1..2}}:StickSlot";
+
+    /// <summary>Prefab path below prefabs/ -> what it holds beyond lazy parts, in the scene form with paths below the prefab ("" is the prefab itself).</summary>
     public static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string>
     {
-        ["MyAudioManager"] = "AudioSource,AudioSource,AudioSource,AudioManager",
-        ["AboutWnd"] = "About",
-        ["toast"] = "ToastHandler",
-        ["SendMe_DLG"] = "Feedback",
-        ["PaiHang_DLG"] = "shuerte_paiHangDLG",
+        ["MyAudioManager"] = ":AudioSource,AudioSource,AudioSource,AudioManager",
+        ["AboutWnd"] = ":About",
+        ["toast"] = ":ToastHandler",
+        ["SendMe_DLG"] = ":Feedback",
+        ["PaiHang_DLG"] = ":shuerte_paiHangDLG",
         ["mineWindow"] = "",
-        ["moreDLG"] = "MorePage",
-        ["Stats_DLG"] = "shuerte_StatsDLG",
-        ["AgreementWnd"] = "AgreementWnd",
-        ["PrivacyWnd"] = "AgreementWnd",
+        ["moreDLG"] = ":MorePage",
+        ["Stats_DLG"] = ":shuerte_StatsDLG",
+        ["AgreementWnd"] = ":AgreementWnd",
+        ["PrivacyWnd"] = ":AgreementWnd",
+        ["shuerte/HELP_DLG"] = "!prefabPageItem:Image",
     };
 
     public static void Boot(string scene = "loading")
     {
         Engine.Reset();
-        Engine.SceneBuilder = name =>
+        Engine.SceneBuilder = name => Scenes.TryGetValue(name, out var table) && Build(null, table);
+        Engine.PrefabTable = (name, go) =>
         {
-            if (!Scenes.TryGetValue(name, out var table)) return false;
-            foreach (var entry in table.Split(';').SelectMany(Expand))
-            {
-                var parts = entry.Split(':');
-                GameObject go = null;
-                foreach (var seg in parts[0].Trim().Split('/'))
-                {
-                    go = go == null ? GameObject.Find(seg.TrimStart('!')) : go.transform.Find(seg.TrimStart('!')).gameObject;
-                    if (seg[0] == '!') go.SetActive(false);
-                }
-                foreach (var w in parts[1].Split(',').Select(x => x.Trim().Split(' ')))
-                {
-                    var c = go.GetComponent(Engine.FindType(w[0]));
-                    foreach (var f in w.Skip(1).Select(x => x.Split('=')))
-                    {
-                        var fi = c.GetType().GetField(f[0]);
-                        GameObject.DestroyImmediate((GameObject)fi.GetValue(c)); // the blank child the default made
-                        fi.SetValue(c, GameObject.Find(f[1]));
-                    }
-                }
-            }
-            return true;
+            var table = Prefabs.FirstOrDefault(p => Path.GetFileName(p.Key) == Path.GetFileName(name)).Value;
+            return table != null && (go == null || Build(go, table));
         };
-        Engine.PrefabTable = name => Prefabs.TryGetValue(name, out var list) ? list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(Engine.FindType).ToArray() : null;
         Engine.LoadScene(scene);
         Engine.Frame();
         Engine.Run(1);
+    }
+
+    /// <summary>Lays a table out: under the root given (a prefab), else from the scene's roots.</summary>
+    static bool Build(GameObject root, string table)
+    {
+        foreach (var entry in table.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).SelectMany(Expand))
+        {
+            var parts = entry.Split(':');
+            var go = root;
+            foreach (var seg in parts[0].Trim().Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                go = go == null ? GameObject.Find(seg.TrimStart('!')) : go.transform.Find(seg.TrimStart('!')).gameObject;
+                if (seg[0] == '!') go.SetActive(false);
+            }
+            var list = parts[1].Split(',').Select(x => x.Trim().Split(' ')).ToList();
+            foreach (var w in list)
+            {
+                var t = Engine.FindType(w[0]);
+                var c = list.IndexOf(w) > list.FindIndex(x => x[0] == w[0]) ? go.AddComponent(t) : go.GetComponent(t); // a type listed again is one more of it
+                foreach (var f in w.Skip(1).Select(x => x.Split('=')))
+                {
+                    var fi = c.GetType().GetField(f[0]);
+                    var ft = fi.FieldType;
+                    var v = ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) ? GameObject.Find(f[1]) : Convert(f[1], ft);
+                    if (fi.GetValue(c) is GameObject blank) GameObject.DestroyImmediate(blank); // the blank child the default made
+                    fi.SetValue(c, v is GameObject o && ft != typeof(GameObject) ? o.GetComponent(ft) : v);
+                }
+            }
+        }
+        return true;
     }
 
     static int Main(string[] args)

@@ -5,13 +5,11 @@ using UnityEngine;
 public class UniWebView : MonoBehaviour
 {
     public string url = "";
-    public bool shown;
 
     public void Load(string url) { this.url = url; }
 
     public void Show()
     {
-        shown = true;
         Debug.Log("[webview] " + url);
     }
 }

@@ -14,8 +14,8 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         /// <summary>Builds a scene by name (the host's scene table); false if there is no such scene.</summary>
         public static Func<string, bool> SceneBuilder = n => false;
-        /// <summary>The components a prefab holds beyond lazy ones (the host's prefab table); null for a prefab not in it.</summary>
-        public static Func<string, Type[]> PrefabTable = n => null;
+        /// <summary>The host's prefab table: lays the prefab out on the object given (given none, only answers); false for a prefab not in it.</summary>
+        public static Func<string, GameObject, bool> PrefabTable = (n, go) => false;
         public static event Action Tick;
         public static bool QuitRequested;
 
@@ -113,7 +113,7 @@ namespace UnityEngine
             var names = parts[1].Split('/');
             Transform t = go.transform;
             foreach (var n in names) t = t?.m_children.Find(c => c.name == n && !c.m_destroyed);
-            return t == null && PrefabTable(names.Last()) != null ? null : go.transform.Find(parts[1]).gameObject;
+            return t == null && PrefabTable(names.Last(), null) ? null : go.transform.Find(parts[1]).gameObject;
         }
 
         internal static void DestroyNow(Object o)

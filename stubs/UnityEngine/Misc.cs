@@ -121,8 +121,6 @@ namespace UnityEngine
     {
         static readonly JsonSerializerSettings s_fields = new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver { SerializeCompilerGeneratedMembers = false } };
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, s_fields);
-        public static string ToJson(object o) => JsonConvert.SerializeObject(o, s_fields);
-        public static string ToJson(object o, bool pretty) => JsonConvert.SerializeObject(o, pretty ? Formatting.Indented : Formatting.None, s_fields);
     }
 
     public class TextAsset : Object
@@ -150,7 +148,7 @@ namespace UnityEngine
             else if (path.StartsWith("prefabs/", StringComparison.OrdinalIgnoreCase) && (type == typeof(Object) || type == typeof(GameObject)))
             {
                 var go = new GameObject(Path.GetFileName(path), true);
-                foreach (var t in Engine.PrefabTable(path.Substring(8)) ?? Type.EmptyTypes) go.AddComponent(t);
+                Engine.PrefabTable(path.Substring(8), go);
                 o = go;
             }
             else
@@ -177,17 +175,15 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; if (clip != null) Engine.Print("[audio] play " + clip.name + (loop ? " (loop)" : "")); }
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
     }
 
     public partial class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; Engine.Print("[particles] " + name + " play"); }
-        public void Stop() => isPlaying = false;
+        public void Play() => Engine.Print("[particles] " + name + " play");
+        public void Stop() { }
     }
 
-    public partial class TextMesh : Component { public string text = ""; public Color color = Color.white; }
+    public partial class TextMesh : Component { public string text = ""; }
 
     /// <summary>The phone: each call is printed readably and answers a plain value.</summary>
     public class AndroidJavaObject : IDisposable
@@ -201,9 +197,7 @@ namespace UnityEngine
         public void Call(string method, params object[] args) => Engine.Print("[device] " + method + (args.Length > 0 ? " " + Describe(args) : ""));
         public T Call<T>(string method, params object[] args) { Call(method, args); return Answer<T>(method, args); }
         public T CallStatic<T>(string method, params object[] args) => Answer<T>(method, args);
-        public void CallStatic(string method, params object[] args) => Call(method, args);
         public T GetStatic<T>(string field) => Answer<T>(field, new object[0]);
-        public T Get<T>(string field) => Answer<T>(field, new object[0]);
         static T Answer<T>(string name, object[] args)
         {
             if (typeof(T) == typeof(AndroidJavaObject))

@@ -1,11 +1,10 @@
 // Stand-in for Unity's Transform and RectTransform: every transform is a RectTransform.
 // Find creates the missing parts of a path (DESIGN.md rule 1); rotation is kept as Euler angles.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component, IEnumerable
+    public partial class Transform : Component
     {
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
@@ -17,7 +16,6 @@ namespace UnityEngine
         public Transform root => m_parent == null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int i) => m_children[i];
-        public IEnumerator GetEnumerator() => new List<Transform>(m_children).GetEnumerator();
 
         public Vector3 lossyScale => m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale);
         public Vector3 position
@@ -40,7 +38,6 @@ namespace UnityEngine
         }
 
         List<Transform> Siblings => m_parent != null ? m_parent.m_children : null;
-        public int GetSiblingIndex() => Siblings?.IndexOf(this) ?? Engine.s_roots.IndexOf(gameObject);
         public void SetSiblingIndex(int i) { var s = Siblings; if (s == null) return; s.Remove(this); s.Insert(Mathf.Clamp(i, 0, s.Count), this); }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction a) => m_calls.Add(a);
-        public void RemoveAllListeners() => m_calls.Clear();
         public void Invoke() { foreach (var a in m_calls.ToArray()) a(); }
     }
 }
