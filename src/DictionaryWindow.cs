@@ -67,6 +67,9 @@ public class DictionaryWindow : MonoBehaviour
         if (dlg == null)
         {
             dlg = Instantiate( Resources.Load("prefabs/dictionaryDetailWin") as GameObject);
+            dlg.transform.parent = GameObject.Find("Canvas").transform;
+            dlg.transform.localScale = Vector3.one;
+            dlg.name = "dictionaryDetailWin";
         }
 
         dlg.transform.localPosition = Vector3.zero;

@@ -197,8 +197,8 @@ public class Editor : MonoBehaviour
 
         string exportStr = "{\r\n";
         exportStr += "\"map_type\":\"" + mapType + "\",\r\n";
-		exportStr += "\"rule\":\"" + m_ruleStr + "\",\r\n";
-		exportStr += "\"goal\":\"" + m_goalStr + "\",\r\n";
+		exportStr += "\"rule\":\"" + m_ruleStr.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\r\n";
+		exportStr += "\"goal\":\"" + m_goalStr.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\r\n";
 		if (m_timuDes == "") {
 			string ruleActStr = "";
 			string goalActStr = "";
@@ -221,7 +221,7 @@ public class Editor : MonoBehaviour
 			}
 			m_timuDes = string.Format("{0}{1}根火柴棒，使之形成{2}个{3}",ruleActStr,goalNumStr,goalGeometryStr,goalActStr);
 		}	
-		exportStr += "\"timu_des\":\"" + m_timuDes + "\",\r\n";
+		exportStr += "\"timu_des\":\"" + m_timuDes.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\r\n";
 		exportStr += "\"question_data\":\"" + m_question + "\",\r\n";
         exportStr += "\"answer_data\":" + answerListStr + "\r\n";
         exportStr += "}";
@@ -250,7 +250,7 @@ public class Editor : MonoBehaviour
     {
         OpenFileName openfilename = new OpenFileName();
         openfilename.structSize = Marshal.SizeOf(openfilename);
-        openfilename.filter = "json(*.json)";
+        openfilename.filter = "json(*.json)\0*.json\0\0";
         openfilename.file = new string(new char[256]);
         openfilename.maxFile = openfilename.file.Length;
         openfilename.fileTitle = new string(new char[64]);

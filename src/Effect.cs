@@ -63,6 +63,7 @@ public class Effect
         effectObj.transform.parent = parentObj.transform;
         effectObj.transform.localPosition = pos;
         effectObj.transform.Find("cypanel/cy").GetComponent<TextMesh>().text = cyTxt;
+        effectObj.transform.Find("cypanel").localScale = Resources.Load<GameObject>("Prefabs/ef_jl_cyBomb").transform.Find("cypanel").localScale;
         effectObj.transform.Find("cypanel").transform.DOBlendableScaleBy(new Vector3(1f, 1f, 1f), 0.5f);
 
         ps.Play();

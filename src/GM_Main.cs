@@ -131,7 +131,7 @@ public class GM_Main : MonoBehaviour {
         // 目标等式
         if (m_rawData.map_type != "Exp")
         {
-            GameObject.Find("Canvas/BG/titlePanel/txtExp").SetActive(false);
+            gameObject.transform.Find("BG/titlePanel/txtExp").gameObject.SetActive(false);
             // The goal is "SHAPE-count", e.g. "SQUARE-3": the first part picks the icon and the
             // second is shown as text.
             string[] goal_items = m_rawData.goal.Split('-');
@@ -149,8 +149,8 @@ public class GM_Main : MonoBehaviour {
         }
         else
         {
-            GameObject.Find("Canvas/BG/titlePanel/imgGoal").SetActive(false);
-            GameObject.Find("Canvas/BG/titlePanel/txtGoalNum").SetActive(false);
+            gameObject.transform.Find("BG/titlePanel/imgGoal").gameObject.SetActive(false);
+            gameObject.transform.Find("BG/titlePanel/txtGoalNum").gameObject.SetActive(false);
             GameObject.Find("Canvas/BG/titlePanel/txtExp").SetActive(true);
         }
 
@@ -310,6 +310,8 @@ public class GM_Main : MonoBehaviour {
         {
             // 飞入效果
             GameObject timuPanel = GameObject.Find("Canvas/BG/timuPanel");
+            // A fly-in still running is finished first, so the panel's own place is the destination.
+            timuPanel.transform.DOKill(true);
             // The panel is shifted 800 units left, then tweened back to its place over 0.8 s after
             // a 0.5 s delay.
             Vector3 des_v = timuPanel.transform.localPosition;
@@ -407,6 +409,10 @@ public class GM_Main : MonoBehaviour {
     {
         bool bAnswer = false;
 
+        if (!expStr.Contains("="))
+        {
+            return false;
+        }
         string ansNumStr = $"{expStr.Split('=')[1]}";
         string preStr = expStr.Split('=')[0];
         string[] arr = preStr.Split('+', '-', '*', '/', '&');
@@ -534,9 +540,10 @@ public class GM_Main : MonoBehaviour {
 
     public void onMarket()
     {
-        // After the market call, 50 coins are added and the coin label is refreshed.
+        // After the market call, 50 coins are added and saved, and the coin label is refreshed.
         Global.g_marketClick();
         UserData.g_jinbiNum += 50;
+        UserData.writeData();
         updateCoin();
     }
 
@@ -544,7 +551,7 @@ public class GM_Main : MonoBehaviour {
     {
         // The task banner drops in from 200 units above over 0.2 s. Its note depends on
         // m_mapHandler, which must already be set.
-        GameObject obj = GameObject.Find("Canvas/BG/titlePanel/imgTask");
+        GameObject obj = gameObject.transform.Find("BG/titlePanel/imgTask").gameObject;
         obj.SetActive(true);
         Vector3 v = obj.transform.localPosition;
         obj.transform.localPosition = v + new Vector3(0, 200, 0);

@@ -766,9 +766,9 @@ public class MapHandler : MonoBehaviour
 		    objSymbol.transform.Find("stickSlot_3").gameObject.SetActive(true);
 		    objSymbol.transform.Find("stickSlot_4").gameObject.SetActive(true);
 			    
-		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().init(true);
+		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().init(bCanChanged);
 		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().changeStatusByStr("2");
-		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().init(true);
+		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().init(bCanChanged);
 		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().changeStatusByStr("2");
 	    }else if ( symbol == "/" )
 	    {
@@ -777,9 +777,9 @@ public class MapHandler : MonoBehaviour
 		    objSymbol.transform.Find("stickSlot_3").gameObject.SetActive(true);
 		    objSymbol.transform.Find("stickSlot_4").gameObject.SetActive(true);
 			    
-		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().init(true);
+		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().init(bCanChanged);
 		    objSymbol.transform.Find("stickSlot_3").gameObject.GetComponent<StickSlot>().changeStatusByStr("1");
-		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().init(true);
+		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().init(bCanChanged);
 		    objSymbol.transform.Find("stickSlot_4").gameObject.GetComponent<StickSlot>().changeStatusByStr("2");
 	    }
 	    

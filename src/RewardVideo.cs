@@ -32,7 +32,7 @@ public class RewardVideo : MonoBehaviour
         if (rewardVideoAd == null || !isLoaded)
         {
             string msg = "请先加载广告";
-            if (!isLoaded)
+            if (rewardVideoAd != null)
             {
                 msg = "等待广告加载完成";
             }
@@ -43,6 +43,7 @@ public class RewardVideo : MonoBehaviour
         {
             Debug.unityLogger.Log(GDT_Constants.tagForLog, "rewardad ecpmlevel=" + rewardVideoAd.GetECPMLevel());
             rewardVideoAd.ShowAD();
+            rewardVideoAd = null;
         }
     }
 

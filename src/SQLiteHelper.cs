@@ -20,6 +20,7 @@ public class SQLiteHelper
         catch (Exception ex)
         {
             Debug.Log(ex.Message);
+            dbConnection = null;
         }
     }
 
@@ -273,7 +274,9 @@ public class SQLiteHelper
 
         SqliteDataReader reader = ExecuteQuery(queryString);
 
-        return reader.Read();
+        bool exist = reader.Read();
+        reader.Close();
+        return exist;
     }
 
     /**<summary>
@@ -286,6 +289,7 @@ public class SQLiteHelper
 
         //获得表的字段数
         int fieldCount = ReadFullTable(tableName).FieldCount;
+        dataReader.Close();
         //当插入的数据长度不等于字段数时引发异常
         if (values.Length != fieldCount)
         {
@@ -423,6 +427,7 @@ public class SQLiteHelper
         {
             gatherNum=reader.GetInt32(reader.GetOrdinal("shshnum"));
         }
+        reader.Close();
 
         return gatherNum;
     }
@@ -439,6 +444,7 @@ public class SQLiteHelper
         {
             gatherNum = reader.GetInt32(reader.GetOrdinal("feihuanum"));
         }
+        reader.Close();
 
         return gatherNum;
     }
@@ -455,6 +461,7 @@ public class SQLiteHelper
         {
             gatherNum = reader.GetInt32(reader.GetOrdinal("feihuanum"));
         }
+        reader.Close();
 
         return gatherNum;
     }
@@ -471,6 +478,7 @@ public class SQLiteHelper
         {
             gatherNum = reader.GetInt32(reader.GetOrdinal("shshnum"));
         }
+        reader.Close();
 
         return gatherNum;
     }

@@ -44,5 +44,6 @@ public class ServerPara : MonoBehaviour
             g_serverPara = JsonUtility.FromJson<ServerParaStruct>(webRequest.downloadHandler.text);
             
         }
+        webRequest.Dispose();
     }
 }

@@ -108,7 +108,7 @@ public class gm_zyl_color : MonoBehaviour
 
     public void check(string color) {
         bool isRight = color == m_currQuestionColor;
-        GameObject.Find("Canvas/GM_COLOR/checkImg").SetActive(true);
+        gameObject.transform.Find("checkImg").gameObject.SetActive(true);
         if (isRight)
         {
             m_rightNum++;
@@ -123,7 +123,7 @@ public class gm_zyl_color : MonoBehaviour
         }
         GameObject.Find("Canvas/GM_COLOR/checkImg").transform.localScale = Vector3.zero;
         GameObject.Find("Canvas/GM_COLOR/checkImg").transform.DOScale(1.0f, 0.3f).OnComplete(() => { 
-            GameObject.Find("Canvas/GM_COLOR/checkImg").SetActive(false);
+            gameObject.transform.Find("checkImg").gameObject.SetActive(false);
         });
         GameObject.Find("Canvas/GM_COLOR/titlePanel/stats").GetComponent<Text>().text = string.Format("正确 {0}，错误 {1}", m_rightNum, m_falseNum);
         createTiMu();

@@ -219,7 +219,7 @@ public class gm_zyl_dywe : MonoBehaviour
         return retItem;
     }
     public void handleCheck(bool bOK) {
-        GameObject.Find("Canvas/GM_DYWE/checkImg").SetActive(true);
+        gameObject.transform.Find("checkImg").gameObject.SetActive(true);
         if (bOK)
         {
             m_rightNum++;
@@ -234,7 +234,7 @@ public class gm_zyl_dywe : MonoBehaviour
         }
         GameObject.Find("Canvas/GM_DYWE/checkImg").transform.localScale = Vector3.zero;
         GameObject.Find("Canvas/GM_DYWE/checkImg").transform.DOScale(1.0f, 0.3f).OnComplete(() => {
-            GameObject.Find("Canvas/GM_DYWE/checkImg").SetActive(false);
+            gameObject.transform.Find("checkImg").gameObject.SetActive(false);
         });
         GameObject.Find("Canvas/GM_DYWE/titlePanel/stats").GetComponent<Text>().text = string.Format("正确 {0}，错误 {1}", m_rightNum, m_falseNum);
         createTimu();

@@ -263,6 +263,7 @@ public class hrd_gm : MonoBehaviour
     {
         Global.g_marketClick();
         UserData.g_jinbiNum += 50;
+        UserData.writeData();
         updateCoin();
     }
 

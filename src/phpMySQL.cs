@@ -42,6 +42,7 @@ public class phpMySQL : MonoBehaviour
         }
 
         Debug.Log(www.text);
+        www.Dispose();
     }
 
     public IEnumerator update_record(string player_name, float player_record)
@@ -62,6 +63,7 @@ public class phpMySQL : MonoBehaviour
             Debug.Log(www.error);
             m_error = www.error;
         }
+        www.Dispose();
     }
 
     public IEnumerator query_record100()
@@ -83,6 +85,7 @@ public class phpMySQL : MonoBehaviour
         }
 
         string[] parse = Regex.Split(www.text, "</next>");
+        www.Dispose();
 
         for (int i = 0; i < (parse.Length-1) / 3; i++)
         {
@@ -117,6 +120,11 @@ public class phpMySQL : MonoBehaviour
         }
 
         string[] parse = Regex.Split(www.text, "</next>");
+        www.Dispose();
+        if (parse.Length < 3)
+        {
+            yield break;
+        }
         
         m_queryRow.no = parse[0];
         m_queryRow.name = parse[1];
@@ -159,6 +167,7 @@ public class phpMySQL : MonoBehaviour
             m_queryRow.name = parse[0];
             m_queryRow.record = parse[1];
         }
+        www.Dispose();
     }
 
     public IEnumerator submit_feedback(string contact, string message)
@@ -190,5 +199,6 @@ public class phpMySQL : MonoBehaviour
         }
 
         Debug.Log(www.text);
+        www.Dispose();
     }
 }

@@ -351,6 +351,11 @@ public class shuerte_gm : MonoBehaviour
 			GameObject.Find("Canvas/BG/titlePanel/tipStr").GetComponent<Text>().text = "当前寻找";
 			GameObject.Find("Canvas/BG/titlePanel/timer").GetComponent<TimeCounter>().StartCount(true);
 			GameObject.Find("Canvas/BG/bottomPanel/btnReStart").GetComponent<Button>().interactable = true;
+			if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL)
+			{
+				GameObject.Find("Canvas/BG/bottomPanel/addBtn").GetComponent<Button>().interactable = true;
+				GameObject.Find("Canvas/BG/bottomPanel/subBtn").GetComponent<Button>().interactable = true;
+			}
 			updateCurrTip();
 			return;
 		}

@@ -27,7 +27,7 @@ public class shuerte_gm_cy : MonoBehaviour
 		//根据curStep，提取成语数组
 		for(int i=0;i<size;i++)
 		{
-			RAW_CY data=DBHandler.getCYData(cyList[curStep+i]);
+			RAW_CY data=DBHandler.getCYData(cyList[(curStep+i)%cyList.Length]);
 			m_cyList.Add(data);
 		}
 

@@ -191,7 +191,7 @@ public class shuerte_gm_dz : MonoBehaviour
 			if(number==m_currNeedNumberPlayer2)
 			{
 				block.onOk(Schulte_GameMode.SCHULTE_GAME_DUIZHAN);
-				if(m_currNeedNumberPlayer2 >=multi*multi)
+				if(m_currNeedNumberPlayer2 >=multi*multi && m_winIndex==-1)
 				{
 					GameObject.Find("Canvas/BG/toolPanel/timer1").GetComponent<TimeCounter2>().OnStop();
 

@@ -98,7 +98,7 @@ public class shuerte_gm_poem : MonoBehaviour
             timuStepX = 100;
             timuBlockNumPerLine = 6;
         }
-        else if (timuValidBlockNum <= 72)
+        else
         {
             timuStartPos = new Vector3(-315, 350);
             timuStepX = 80;

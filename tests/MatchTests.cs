@@ -86,6 +86,10 @@ public class MatchTests
         using (var g = Level(2, 2))
         {
             Assert.Equal("0 / 1", g.Text("Canvas/BG/titlePanel/txtActionNum"));
+            g.Run(Click("Canvas/BG/timuPanel/mapHandler_Exp/eq/stickSlot_1"), "wait 0.2", Click(Exp + "2"), "wait 1");
+            Assert.Contains("错误！请点击【重来】按钮", g.Tree("Canvas/toastPanel"));
+            g.Run("call Canvas GM_Main.reStart", "call Canvas GM_Main.reStart", "wait 2");
+            Assert.Equal(0, g.Find("Canvas/BG/timuPanel").transform.localPosition.x, 2);
             g.Run(Click(Exp + "6"), "wait 0.2", Click(Exp + "2"), "wait 5");
             Assert.Equal(3, UserData.g_currEnablePassNum_match);
             Assert.Contains("FinishDlg", g.Tree("Canvas/FINISH_DLG"));
@@ -100,11 +104,16 @@ public class MatchTests
             g.Run("call Canvas GM_Main.showTipDlg", "wait 1.5");
             Assert.Equal("1", g.Find("Canvas/TIP_DLG/timuPanel/mapHandler_Exp/number1/stickSlot_6").GetComponent<StickSlot>().statusToStr());
             Assert.Equal("1", g.Text("Canvas/BG/bottomPanel/imgCoin/Text"));
+            const string tip = "Canvas/TIP_DLG/timuPanel/mapHandler_Exp";
+            g.Run($"call {tip} MapHandler.importData Exp 2*2=4 False", Click(tip + "/symbol/stickSlot_3"));
+            Assert.Equal("2", g.Find(tip + "/symbol/stickSlot_3").GetComponent<StickSlot>().statusToStr());
             g.Run("call Canvas GM_Main.showTipDlg", "wait 1.1");
             Assert.Equal(1, UserData.g_jinbiNum);
             Assert.Equal(g.Find("Canvas/BG/titlePanel").transform.localPosition.y, g.Find("Canvas/BG/tipPanel").transform.localPosition.y);
             g.Run("wait 5");
             Assert.Equal(1000, g.Find("Canvas/BG/tipPanel").transform.localPosition.x);
+            g.Run("call Canvas GM_Main.onMarket");
+            Assert.Equal(51, PlayerPrefs.GetInt("jinbi"));
         }
     }
 

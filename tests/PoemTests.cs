@@ -46,6 +46,18 @@ public class PoemTests
     }
 
     [Fact]
+    public void LongPoemLaysOutAllItsCharacters()
+    {
+        using (var g = new Game())
+        {
+            UserData.g_enablePassPoemShuerte = 7;
+            g.Run("call Canvas StartScene.onShuerteClick", "wait 1", "call Canvas shuerte_SelectGame.OnPoemClick", "wait 1", "tap " + List + "row6", "wait 2");
+            Assert.Equal("行路难（其一）", g.Text("Canvas/BG/tipPanel/title"));
+            Assert.Equal(82, g.Find("Canvas/BG/timuPanel").GetComponentsInChildren<shuerte_Block_Poem>().Length);
+        }
+    }
+
+    [Fact]
     public void IdiomRoundToEnd()
     {
         using (var g = new Game())
@@ -75,6 +87,9 @@ public class PoemTests
             Assert.Equal(20, g.Find("Canvas/BG/timuPanel").transform.childCount);
             g.Run("call Canvas shuerte_gm_cy.onBack", "wait 1");
             Assert.Equal("找到：4个成语", g.Text("Canvas/BookPanel/cyBtn/jinduText"));
+            UserData.g_cyFinishIndex = 22;
+            g.Run("call Canvas shuerte_SelectGame.OnCYClick", "wait 2");
+            Assert.Equal("下一个：温/熟/一/画/守", g.Text(tip));
         }
     }
 }

@@ -76,6 +76,7 @@ public class SchulteTests
             Assert.Equal("点击任意方格开始", g.Text("Canvas/BG/titlePanel/tipStr"));
             Tap(g, 5);
             Assert.Equal("A", g.Text("Canvas/BG/titlePanel/tipNum"));
+            Assert.Contains("addBtn [button]\n  subBtn [button]\n", g.Tree("Canvas/BG/bottomPanel"));
             Tap(g, 2);
             Assert.Equal(1, g.Find("Canvas").GetComponent<shuerte_gm>().m_falseNumber);
             Assert.True(Blocks(g)[0].GetComponent<Image>().color.g < 0.2f);

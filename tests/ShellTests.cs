@@ -77,6 +77,10 @@ public class ShellTests
             g.Run("call Canvas StartScene.OnShowMineWnd", "wait 1");
             OpenBoard(g, "call Canvas/mineWindow/rect/bottom_Panel/paiHangBtn shuerte_handlePaiHang.OnPaiHangADSForMineWnd");
             Assert.Equal("链接网络失败，请确认网络已经打开。", g.Text("Canvas/MessageBox/win/Text"));
+            var php = g.Find("Canvas").GetComponent<phpMySQL>();
+            php.StartCoroutine(php.query_record("bob"));
+            g.Run("wait 1");
+            Assert.Equal("-1", phpMySQL.m_queryRow.no);
         }
     }
 

@@ -134,6 +134,7 @@ public class SlidingTests
             g.Run("call Canvas hrd_gm.showHelpDlg", "call Canvas hrd_gm.onMarket");
             Assert.Contains("prefabPageItem(Clone)[2] image=pic/gm_hrd/h2", g.Tree("Canvas/HELP_DLG"));
             Assert.Equal("54", g.Text("Canvas/BG/bottomPanel/imgCoin/Text"));
+            Assert.Equal(54, PlayerPrefs.GetInt("jinbi"));
         }
     }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal string Encoded() => string.Join("&", m_fields.ConvertAll(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value ?? "")));
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         public string text { get; } = "";
         public string error { get; }
@@ -26,6 +26,7 @@ namespace UnityEngine
         {
             (text, error) = Http.Send(url, form?.Encoded());
         }
+        public void Dispose() { }
     }
 
     internal static class Http
