@@ -34,7 +34,7 @@ public class ShellTests
 
     static string Rows(Game g) => string.Join(" ", Regex.Matches(g.Tree(Board + "ScrollView"), "(order|name) text=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[2].Value));
 
-    // ---- issue 4: the server, leaderboard, feedback, server parameters ----
+    // ---- the server, leaderboard, feedback, server parameters ----
 
     [Fact]
     public void LeaderboardRanksPlayersRefusesTakenNameAndUpdatesBest()
@@ -110,7 +110,7 @@ public class ShellTests
         }
     }
 
-    // ---- issue 11: links, windows, market prompt, toasts ----
+    // ---- links, windows, market prompt, toasts ----
 
     [Fact]
     public void StoreLinksAndAboutWindow()

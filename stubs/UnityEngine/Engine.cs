@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the loaded scene, lazy components with the Inspector's defaults,
-// Instantiate, Destroy, frames on a simulated clock, coroutines, Invoke, scene loading (DESIGN.md rules 2-6).
+// Instantiate, Destroy, frames on a simulated clock, coroutines, Invoke, scene loading.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Networking (UnityWebRequest), WWW and WWWForm, UnityEngine.SceneManagement,
 // UnityEngine.EventSystems and UnityEngine.U2D. Requests are real HTTP, sent to the address that the
-// host map setting gives for the host the code names (DESIGN.md rule 9); they complete at once.
+// host map setting gives for the host the code names; they complete at once.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine core: Object, GameObject, Component, Behaviour, MonoBehaviour.
-// Lazy hierarchy and lazy components, as fixed in DESIGN.md (no scene or prefab files exist).
+// Lazy hierarchy and lazy components (no scene or prefab files exist).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform: every transform is a RectTransform.
-// Find creates the missing parts of a path (DESIGN.md rule 1); rotation is kept as Euler angles.
+// Find creates the missing parts of a path; rotation is kept as Euler angles.
 using System.Collections.Generic;
 
 namespace UnityEngine
