@@ -201,9 +201,9 @@ public class Editor : MonoBehaviour
 		exportStr += "\"goal\":\"" + m_goalStr.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\r\n";
 		if (m_timuDes == "") {
 			string ruleActStr = "";
-			string goalActStr = "";
-			string goalNumStr = m_ruleStr.Split('-')[1];
-			string goalGeometryStr = m_goalStr.Split('-')[1];
+			string goalGeometryStr = "";
+			string ruleNumStr = m_ruleStr.Split('-')[1];
+			string goalNumStr = m_goalStr.Split('-')[1];
 			if(m_ruleStr.Contains("Add")) {
 				ruleActStr = "添加";
 			}
@@ -214,12 +214,12 @@ public class Editor : MonoBehaviour
 				ruleActStr = "移动";
 			}
 			if(m_goalStr.Contains("SQUARE")) {
-				goalActStr = "正方形";
+				goalGeometryStr = "正方形";
 			}
 			else if(m_goalStr.Contains("TRI")) {
-				goalActStr = "三角形";
+				goalGeometryStr = "三角形";
 			}
-			m_timuDes = string.Format("{0}{1}根火柴棒，使之形成{2}个{3}",ruleActStr,goalNumStr,goalGeometryStr,goalActStr);
+			m_timuDes = string.Format("{0}{1}根火柴棒，使之形成{2}个{3}",ruleActStr,ruleNumStr,goalNumStr,goalGeometryStr);
 		}	
 		exportStr += "\"timu_des\":\"" + m_timuDes.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\r\n";
 		exportStr += "\"question_data\":\"" + m_question + "\",\r\n";

@@ -18,21 +18,21 @@ public class Effect
     public static void createCrossBomb_Ef(Vector3 pos)
     {
         float fRange = 10.0f;
-        float delayTime = 2.0f;
+        float duration = 2.0f;
         //x
         GameObject effectObj = ObjectPool.GetInstance().GetObj("ef_cross");
         effectObj.transform.position = new Vector3(pos.x, pos.y, 0);
-        effectObj.transform.DOMoveX(effectObj.transform.position.x + fRange, delayTime);
+        effectObj.transform.DOMoveX(effectObj.transform.position.x + fRange, duration);
         GameObject effectObj2 = ObjectPool.GetInstance().GetObj("ef_cross");
         effectObj2.transform.position = new Vector3(pos.x, pos.y, 0);
-        effectObj2.transform.DOMoveX(effectObj2.transform.position.x - fRange, delayTime);
+        effectObj2.transform.DOMoveX(effectObj2.transform.position.x - fRange, duration);
         //y
         GameObject effectObj3 = ObjectPool.GetInstance().GetObj("ef_cross");
         effectObj3.transform.position = new Vector3(pos.x, pos.y, 0);
-        effectObj3.transform.DOMoveY(effectObj3.transform.position.y + fRange, delayTime);
+        effectObj3.transform.DOMoveY(effectObj3.transform.position.y + fRange, duration);
         GameObject effectObj4 = ObjectPool.GetInstance().GetObj("ef_cross");
         effectObj4.transform.position = new Vector3(pos.x, pos.y, 0);
-        effectObj4.transform.DOMoveY(effectObj4.transform.position.y - fRange, delayTime);
+        effectObj4.transform.DOMoveY(effectObj4.transform.position.y - fRange, duration);
     }
     public static GameObject createCrossBombH_Ef(Transform parentObj, Vector3 pos)
     {

@@ -24,7 +24,7 @@ public class FinishDlg : MonoBehaviour
 		m_finishTimeSeconds = finishTimeSeconds;
 		
 		int bounsTimeNum = 0;
-		int isFalseActionNum = m_bFalseAction?0:1;
+		int noFalseActionNum = m_bFalseAction?0:1;
 		
 		if(m_finishTimeSeconds <= 60)
 		{
@@ -34,9 +34,9 @@ public class FinishDlg : MonoBehaviour
 		if(!bFirst) 
 		{
 			bounsTimeNum = 0;
-			isFalseActionNum = 0;
+			noFalseActionNum = 0;
 		}
-		int totalAddJinbiNum = 1 + bounsTimeNum + isFalseActionNum;	
+		int totalAddJinbiNum = 1 + bounsTimeNum + noFalseActionNum;	
 		int backupJingBiNum = UserData.g_jinbiNum;
 		UserData.g_jinbiNum += totalAddJinbiNum;
 		UserData.writeData();
@@ -50,7 +50,7 @@ public class FinishDlg : MonoBehaviour
 		else
 		{
 			gameObject.transform.Find("v_v").GetComponent<Text>().text = string.Format("{0} (一分钟以内)",bounsTimeNum);
-			gameObject.transform.Find("s_v").GetComponent<Text>().text = string.Format("{0} (一次性完成)",isFalseActionNum);
+			gameObject.transform.Find("s_v").GetComponent<Text>().text = string.Format("{0} (一次性完成)",noFalseActionNum);
 		}
 		
 		gameObject.transform.Find("a_v").GetComponent<Text>().text = string.Format("{0} + {1} = {2}",backupJingBiNum,totalAddJinbiNum,UserData.g_jinbiNum);

@@ -198,24 +198,24 @@ public class Global : MonoBehaviour
     }
     public static string g_coinChangeToDisplayTxt(int coinNum)
     {
-        int num1 = (coinNum / 1000) / 10;
-        int num2 = (coinNum / 1000) % 10;
-        int num3 = (coinNum % 1000);
+        int goldNum = (coinNum / 1000) / 10;
+        int silverNum = (coinNum / 1000) % 10;
+        int copperNum = (coinNum % 1000);
         List<string> list = new List<string>();
         string remainMoney = "";
-        if (num1 != 0)
+        if (goldNum != 0)
         {
-            list.Add(String.Format("{0}两黄金", num1));
+            list.Add(String.Format("{0}两黄金", goldNum));
         }
 
-        if (num2 != 0)
+        if (silverNum != 0)
         {
-            list.Add(String.Format("{0}两白银", num2));
+            list.Add(String.Format("{0}两白银", silverNum));
         }
 
-        if (num3 != 0)
+        if (copperNum != 0)
         {
-            list.Add(String.Format("{0}文铜钱", num3));
+            list.Add(String.Format("{0}文铜钱", copperNum));
         }
 
         for (int i = 0; i < list.Count; i++)
@@ -272,46 +272,46 @@ public class Global : MonoBehaviour
             163940
         };
 
-        int num1 = 0;
+        int titleIndex = 0;
         for (int i = 0;i < 15;i++)
         {
-            if (knum <= knumArr[num1])
+            if (knum <= knumArr[titleIndex])
             {
                 break;
             }
             else
             {
-                num1++;
+                titleIndex++;
             }
         }
-        if (num1 >= knumTitleArr.Length)
+        if (titleIndex >= knumTitleArr.Length)
         {
-            num1 = knumTitleArr.Length - 1;
+            titleIndex = knumTitleArr.Length - 1;
         }
-        return knumTitleArr[num1];
+        return knumTitleArr[titleIndex];
     }
 
 
     public static string g_coinChangeToDisplayTxt2(int coinNum)
     {
-        int num1 = (coinNum / 1000) / 10;
-        int num2 = (coinNum / 1000) % 10;
-        int num3 = (coinNum % 1000);
+        int goldNum = (coinNum / 1000) / 10;
+        int silverNum = (coinNum / 1000) % 10;
+        int copperNum = (coinNum % 1000);
         List<string> list = new List<string>();
         string remainMoney = "";
-        if (num1 != 0)
+        if (goldNum != 0)
         {
-            list.Add(String.Format("{0}两黄金", num1));
+            list.Add(String.Format("{0}两黄金", goldNum));
         }
 
-        if (num2 != 0)
+        if (silverNum != 0)
         {
-            list.Add(String.Format("{0}两白银", num2));
+            list.Add(String.Format("{0}两白银", silverNum));
         }
 
-        if (num3 != 0)
+        if (copperNum != 0)
         {
-            list.Add(String.Format("{0}文铜钱", num3));
+            list.Add(String.Format("{0}文铜钱", copperNum));
         }
 
         if (list.Count > 0)

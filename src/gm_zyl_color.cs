@@ -131,10 +131,10 @@ public class gm_zyl_color : MonoBehaviour
     void OnTime() {
         m_timer--;
         //show Timer
-        int h = m_timer / 60;
-        int m = m_timer - h * 60;
+        int minute = m_timer / 60;
+        int second = m_timer - minute * 60;
         GameObject timerObj = GameObject.Find("Canvas/BG/titlePanel/timer");
-        GameObject.Find("Canvas/GM_COLOR/titlePanel/timer").GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", h, m);
+        GameObject.Find("Canvas/GM_COLOR/titlePanel/timer").GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", minute, second);
 
         if (m_timer == 5)
         {

@@ -139,10 +139,10 @@ public class gm_zyl_dywe : MonoBehaviour
         Global.g_randomArr(ref offsetArr, totalCount);
         int startX = -240;
         int startY = 480;
-        int cow = 4;
+        int col = 4;
         int offset = 160;
         for (int i = 0; i < m_shapeArr.Count; i++) {
-            m_shapeArr[i].transform.localPosition = new Vector3(startX + offset * (offsetArr[i] % cow), startY - offset * (offsetArr[i] / cow),0);
+            m_shapeArr[i].transform.localPosition = new Vector3(startX + offset * (offsetArr[i] % col), startY - offset * (offsetArr[i] / col),0);
             m_shapeArr[i].transform.localScale = Vector3.zero;
             m_shapeArr[i].transform.DOScale(1.0f, 0.3f);
         }
@@ -242,10 +242,10 @@ public class gm_zyl_dywe : MonoBehaviour
     void OnTime() {
         m_timer--;
         //show Timer
-        int h = m_timer / 60;
-        int m = m_timer - h * 60;
+        int minute = m_timer / 60;
+        int second = m_timer - minute * 60;
         GameObject timerObj = GameObject.Find("Canvas/BG/titlePanel/timer");
-        GameObject.Find("Canvas/GM_DYWE/titlePanel/timer").GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", h, m);
+        GameObject.Find("Canvas/GM_DYWE/titlePanel/timer").GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", minute, second);
 
         if (m_timer == 5)
         {

@@ -42,14 +42,14 @@ public class hrd_BookPage : MonoBehaviour
                 btn.image.sprite = Resources.Load<Sprite>("pic/gm_hrd/" + strImg);
                 btn.tag = "disable";
             }
-            BookBtnInfo ddd = new BookBtnInfo();
-            ddd.m_mode = HRD_GameMode.HRD_GAME_PASSMODE;
-            ddd.m_sizeKind = 3 + i;
-            ddd.m_tagStr = btn.tag;
-            ddd.m_btnPos = btn.transform.position;
+            BookBtnInfo info = new BookBtnInfo();
+            info.m_mode = HRD_GameMode.HRD_GAME_PASSMODE;
+            info.m_sizeKind = 3 + i;
+            info.m_tagStr = btn.tag;
+            info.m_btnPos = btn.transform.position;
             btn.onClick.AddListener(() =>
             {
-                onPassModeBtnClick(ddd);
+                onPassModeBtnClick(info);
             });
         }
 
@@ -63,14 +63,14 @@ public class hrd_BookPage : MonoBehaviour
                 btn.tag = "enable";
             }
 
-            BookBtnInfo ddd = new BookBtnInfo();
-            ddd.m_mode = HRD_GameMode.HRD_GAME_QUICKMODE;
-            ddd.m_sizeKind = 3 + i;
-            ddd.m_tagStr = btn.tag;
-            ddd.m_btnPos = btn.transform.position;
+            BookBtnInfo info = new BookBtnInfo();
+            info.m_mode = HRD_GameMode.HRD_GAME_QUICKMODE;
+            info.m_sizeKind = 3 + i;
+            info.m_tagStr = btn.tag;
+            info.m_btnPos = btn.transform.position;
             btn.onClick.AddListener(() =>
             {
-                onPassModeBtnClick(ddd);
+                onPassModeBtnClick(info);
             });
         }
         Global.g_resumeBGMusic();

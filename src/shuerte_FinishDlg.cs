@@ -43,8 +43,8 @@ public class shuerte_FinishDlg : MonoBehaviour
 
 	bool bcheckResultIsValid(int falseNum)
 	{
-		int maxKind = UserData.g_settingInfoCeyan.m_sizeKind * UserData.g_settingInfoCeyan.m_sizeKind;
-		if (falseNum*2 >= maxKind)
+		int totalBlockNum = UserData.g_settingInfoCeyan.m_sizeKind * UserData.g_settingInfoCeyan.m_sizeKind;
+		if (falseNum*2 >= totalBlockNum)
 		{
 			return false;
 		}

@@ -145,27 +145,27 @@ public class shuerte_StatsDLG : MonoBehaviour
     // 切换页面
     public void modeBtnClick()
     {
-        GameObject gm_chart = GameObject.Find("Canvas/Stats_DLG/TitlePanel/modeBtn");
-        if (gm_chart.tag == "chart")
+        GameObject modeBtn = GameObject.Find("Canvas/Stats_DLG/TitlePanel/modeBtn");
+        if (modeBtn.tag == "chart")
         {
 
             GameObject.Find("Canvas/Stats_DLG/chartPanel").SetActive(false);
             GameObject.Find("Canvas/Stats_DLG/tablePanel").SetActive(true);
-            gm_chart.GetComponent<Image>().sprite = Resources.Load<Sprite>("pic/gm_shuerte/icon1");
+            modeBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>("pic/gm_shuerte/icon1");
 
             showStatsDataTable();
 
 
-            gm_chart.tag = "table";
+            modeBtn.tag = "table";
         }
         else
         {
 
             GameObject.Find("Canvas/Stats_DLG/chartPanel").SetActive(true);
             GameObject.Find("Canvas/Stats_DLG/tablePanel").SetActive(false);
-            gm_chart.GetComponent<Image>().sprite = Resources.Load<Sprite>("pic/gm_shuerte/icon2");
+            modeBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>("pic/gm_shuerte/icon2");
             showStatsDataChart();
-            gm_chart.tag = "chart";
+            modeBtn.tag = "chart";
 
         }
     }

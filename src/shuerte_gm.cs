@@ -479,17 +479,17 @@ public class shuerte_gm : MonoBehaviour
 
 		string currTime = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}",year,month,day, hour, min, second) + "|" + txtSpendTime;
 
-		string replaceStr = "statsData";
+		string statsFileName = "statsData";
 		if(UserData.g_settingInfo.m_execMode == 1)
         {
-			replaceStr = "statsData_1_";
+			statsFileName = "statsData_1_";
         }
 		else if (UserData.g_settingInfo.m_execMode == 2)
 		{
-			replaceStr = "statsData_2_";
+			statsFileName = "statsData_2_";
 		}
 
-		string statsDataFilePath = Application.persistentDataPath + string.Format("/{0}{1}.json",replaceStr, UserData.g_settingInfo.m_sizeKind);
+		string statsDataFilePath = Application.persistentDataPath + string.Format("/{0}{1}.json",statsFileName, UserData.g_settingInfo.m_sizeKind);
 
 
 		StreamWriter sw;

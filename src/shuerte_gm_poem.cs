@@ -217,16 +217,16 @@ public class shuerte_gm_poem : MonoBehaviour
     public void blockClickHandle(GameObject obj)
     {
 
-        shuerte_Block_Poem c2 = obj.GetComponent<shuerte_Block_Poem>();
+        shuerte_Block_Poem block = obj.GetComponent<shuerte_Block_Poem>();
 
-        if (m_validStrList[m_currValidStrIndex] == c2.m_txt)
+        if (m_validStrList[m_currValidStrIndex] == block.m_txt)
         {
-            c2.onOk(Global.g_schulteGameMode);
+            block.onOk(Global.g_schulteGameMode);
         }
         else
         {
 
-            c2.onFalse();
+            block.onFalse();
         }
     }
 

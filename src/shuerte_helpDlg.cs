@@ -19,8 +19,8 @@ public class shuerte_helpDlg : MonoBehaviour
 
     public void onClose()
     {
-        Vector3 vec12 = Vector3.zero + new Vector3(0f, 2500f, 0f);
-        gameObject.transform.DOLocalMove(vec12, 0.5f);
+        Vector3 vec = Vector3.zero + new Vector3(0f, 2500f, 0f);
+        gameObject.transform.DOLocalMove(vec, 0.5f);
 
     }
 

@@ -22,9 +22,9 @@ public class yuyan_SelectGame : MonoBehaviour
         AndroidJavaClass Intent = new AndroidJavaClass("android.content.Intent");
         AndroidJavaClass Uri = new AndroidJavaClass("android.net.Uri");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject intentObject = new AndroidJavaObject("java.lang.String", "market://details?id=com.torrorio.cyjl");
-        AndroidJavaObject url = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", intentObject));
-        currentActivity.Call("startActivity", url);
+        AndroidJavaObject uriJava = new AndroidJavaObject("java.lang.String", "market://details?id=com.torrorio.cyjl");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", uriJava));
+        currentActivity.Call("startActivity", intentObject);
     }
     public void OnKDCYClick() { 
         Global.g_playSound("btn_click");
@@ -33,9 +33,9 @@ public class yuyan_SelectGame : MonoBehaviour
         AndroidJavaClass Intent = new AndroidJavaClass("android.content.Intent");
         AndroidJavaClass Uri = new AndroidJavaClass("android.net.Uri");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject intentObject = new AndroidJavaObject("java.lang.String", "market://details?id=com.zenlafen.kdcy");
-        AndroidJavaObject url = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", intentObject));
-        currentActivity.Call("startActivity", url);
+        AndroidJavaObject uriJava = new AndroidJavaObject("java.lang.String", "market://details?id=com.zenlafen.kdcy");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", uriJava));
+        currentActivity.Call("startActivity", intentObject);
     }
     public void OnKDSCClick() { 
         Global.g_playSound("btn_click");
@@ -44,9 +44,9 @@ public class yuyan_SelectGame : MonoBehaviour
         AndroidJavaClass Intent = new AndroidJavaClass("android.content.Intent");
         AndroidJavaClass Uri = new AndroidJavaClass("android.net.Uri");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject intentObject = new AndroidJavaObject("java.lang.String", "market://details?id=com.zenlafen.scxz");
-        AndroidJavaObject url = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", intentObject));
-        currentActivity.Call("startActivity", url);
+        AndroidJavaObject uriJava = new AndroidJavaObject("java.lang.String", "market://details?id=com.zenlafen.scxz");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), Uri.CallStatic<AndroidJavaObject>("parse", uriJava));
+        currentActivity.Call("startActivity", intentObject);
     }
     public void returnClick() {
         Global.g_playSound("btn_click");
