@@ -4,7 +4,7 @@ public class CommonUI
 {
     public static void showMessageBoxSure(string message, MessageBoxHandler sureHandler)
     {
-        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MessageBox") as GameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MessageBox") as GameObject);
         obj.transform.parent = GameObject.Find("Canvas").transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -17,7 +17,7 @@ public class CommonUI
 
     public static void showMessageBoxYesOrNo(string message, MessageBoxHandler yesHandler, MessageBoxHandler noHandler)
     {
-        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MessageBox") as GameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MessageBox") as GameObject);
         obj.transform.parent = GameObject.Find("Canvas").transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -30,7 +30,7 @@ public class CommonUI
 
     public static void showUserNameInputBox(MessageBoxHandler yesHandler, MessageBoxHandler noHandler)
     {
-        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/InputBox") as GameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/InputBox") as GameObject);
         obj.transform.parent = GameObject.Find("Canvas").transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -43,7 +43,7 @@ public class CommonUI
 
     public static void showMarketMessageBox(MessageBoxHandler yesHandler, MessageBoxHandler noHandler)
     {
-        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MarketMessageBox") as GameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load("prefabs/MarketMessageBox") as GameObject);
         obj.transform.parent = GameObject.Find("Canvas").transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = new Vector3(0, 0, 0);

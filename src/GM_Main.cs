@@ -413,7 +413,7 @@ public class GM_Main : MonoBehaviour {
         {
             return false;
         }
-        string ansNumStr = $"{expStr.Split('=')[1]}";
+        string ansNumStr = expStr.Split('=')[1];
         string preStr = expStr.Split('=')[0];
         string[] arr = preStr.Split('+', '-', '*', '/', '&');
         string aNoStr = arr[0];
@@ -482,7 +482,7 @@ public class GM_Main : MonoBehaviour {
         Global.g_playSound("huanhu");
 
         // Stopping the timer freezes m_timer at the solve time shown in the dialog.
-        base.CancelInvoke("OnTime");
+        CancelInvoke("OnTime");
 
         bool bfirst = false;
         // Unlocks only when this is the highest open level: playing 12 with 12 open gives 13>12,

@@ -351,7 +351,7 @@ public class Global : MonoBehaviour
     {
         GameObject.Find("Canvas/toastPanel").transform.SetAsLastSibling();
         Vector3 pos = new Vector3(0, 2.4f, 0);
-        GameObject toast = GameObject.Instantiate(Resources.Load("prefabs/toast") as GameObject, pos, Quaternion.Euler(0, 0, 0), GameObject.Find("Canvas/toastPanel").transform) as GameObject;
+        GameObject toast = GameObject.Instantiate(Resources.Load("prefabs/toast") as GameObject, pos, Quaternion.Euler(0, 0, 0), GameObject.Find("Canvas/toastPanel").transform);
         ToastHandler toastHandler = toast.GetComponent<ToastHandler>();
         toastHandler.m_str = str;
         toast.transform.DOLocalMoveY(toast.transform.localPosition.y + 150f, 3);
@@ -360,7 +360,7 @@ public class Global : MonoBehaviour
     public static void g_showToast(string str, Vector3 pos)
     {
         GameObject.Find("Canvas/toastPanel").transform.SetAsLastSibling();
-        GameObject toast = GameObject.Instantiate(Resources.Load("prefabs/toast") as GameObject, pos, Quaternion.Euler(0, 0, 0), GameObject.Find("Canvas/toastPanel").transform) as GameObject;
+        GameObject toast = GameObject.Instantiate(Resources.Load("prefabs/toast") as GameObject, pos, Quaternion.Euler(0, 0, 0), GameObject.Find("Canvas/toastPanel").transform);
         ToastHandler toastHandler = toast.GetComponent<ToastHandler>();
         toastHandler.m_str = str;
         toast.transform.DOLocalMoveY(toast.transform.localPosition.y + 150f, 3);

@@ -519,7 +519,7 @@ public class MapHandler : MonoBehaviour
 	    }else if ( map_type == "Exp" )
 	    {
 		    //=之后的结果数据
-		    string result =mapData.Split('=')[1].ToString(); 
+		    string result =mapData.Split('=')[1]; 
 		    string tmpMapData =mapData.Split('=')[0];
 		    //=前面的数据
 		    string[] arrData = tmpMapData.Split('+','-','*','/');

@@ -518,7 +518,7 @@ public class hrd_blockPanel : MonoBehaviour
         {
             for (int j = 0; j < m_kind; j++)
             {
-                int number = int.Parse((mappingArr[counter++]).ToString());
+                int number = int.Parse(mappingArr[counter++]);
                 if (number == 0)
                 {
                     m_objMapping[i, j] = null;

@@ -30,7 +30,7 @@ public class hrd_helpDlg : MonoBehaviour
     // 创建一个子面板
     private Image CreatePageItem(string picName)
     {
-        Image pageItem = Instantiate(prefabPageItem) as Image;
+        Image pageItem = Instantiate(prefabPageItem);
 
         pageItem.gameObject.SetActive(true);
 

@@ -42,7 +42,7 @@ public class shuerte_Block : MonoBehaviour
             fontSz = 70;
         }
         else {
-            fontSz = (int)((fontSz / kind) * 5);
+            fontSz = (fontSz / kind) * 5;
         }
         
         this.gameObject.GetComponentInChildren<Text>().fontSize = fontSz;

@@ -96,7 +96,7 @@ public class shuerte_SetDlg : MonoBehaviour
 
         if (helpObj == null)
         {
-            helpObj = Instantiate(Resources.Load("prefabs/shuerte/HELP_DLG") as GameObject) as GameObject;
+            helpObj = Instantiate(Resources.Load("prefabs/shuerte/HELP_DLG") as GameObject);
             helpObj.transform.parent = GameObject.Find("Canvas").transform;
             helpObj.transform.localScale = Vector3.one;
             helpObj.name = "HELP_DLG";
@@ -120,7 +120,7 @@ public class shuerte_SetDlg : MonoBehaviour
 
         if (gm == null)
         {
-            gm = Instantiate(Resources.Load("prefabs/Stats_DLG") as GameObject) as GameObject;
+            gm = Instantiate(Resources.Load("prefabs/Stats_DLG") as GameObject);
             gm.transform.parent = GameObject.Find("Canvas").transform;
             gm.transform.localScale = Vector3.one;
             gm.name = "Stats_DLG";

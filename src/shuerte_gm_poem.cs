@@ -126,7 +126,7 @@ public class shuerte_gm_poem : MonoBehaviour
 
             for (int j = 0; j < lines[i].Length; j++)
             {
-                GameObject gm_tip = GameObject.Instantiate(Resources.Load("prefabs/shuerte/p_t") as GameObject) as GameObject;
+                GameObject gm_tip = GameObject.Instantiate(Resources.Load("prefabs/shuerte/p_t") as GameObject);
                 gm_tip.transform.parent = GameObject.Find("Canvas/BG/tipPanel/contentPanel").transform;
                 gm_tip.transform.localScale = Vector3.one;
                 gm_tip.GetComponent<Text>().text = lines[i][j].ToString();
@@ -139,7 +139,7 @@ public class shuerte_gm_poem : MonoBehaviour
                     string txt = gm_tip.GetComponent<Text>().text;
                     m_validStrList.Add(txt);
 
-                    GameObject gm_block = GameObject.Instantiate(Resources.Load("prefabs/shuerte/p_block") as GameObject) as GameObject;
+                    GameObject gm_block = GameObject.Instantiate(Resources.Load("prefabs/shuerte/p_block") as GameObject);
                     gm_block.transform.parent = GameObject.Find("Canvas/BG/timuPanel").transform;
                     gm_block.transform.localScale = Vector3.one;
                     gm_block.GetComponent<shuerte_Block_Poem>().init(txt, timuBlockNumPerLine, timuStepX);
