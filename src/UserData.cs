@@ -121,7 +121,7 @@ public class UserData
         g_settingInfo.m_countDown = PlayerPrefs.GetInt("setting_countDown", 1);
         g_settingInfo.m_execMode = PlayerPrefs.GetInt("setting_execMode", MyExecMode.SUANSHI_MODE);
 
-        g_settingInfoCeyan.m_ageIndex = PlayerPrefs.GetInt("setting_ageIndexForCeyanMode", 1);
+        g_settingInfoCeyan.m_ageIndex = PlayerPrefs.GetInt("setting_ageIndexForCeyanMode", MyCeyanAge.AGE7_11_INDEX);
 
         //历史最好成绩
         g_bestTime3 = PlayerPrefs.GetFloat("best_time3", 60f);
@@ -267,7 +267,7 @@ public class UserData
         //历史分数排名
         for (int i = 0 ; i< g_historyScoreList.Count ; i++)
         {
-            PlayerPrefs.SetInt(string.Format("historyScore{0}",i+3), g_historyScoreList[i]);
+            PlayerPrefs.SetInt(string.Format("historyScore{0}",i+MySizeKind.SIZE_THREE), g_historyScoreList[i]);
         }
     }
 
@@ -612,7 +612,7 @@ public class UserData
     //检测当前等级
     public static string checkLevelByAge(int ageIndex,float timeSpend)
     {
-        int level = 4;
+        int level = MyCeyanLevel.LEVEL_5;
 
         if(ageIndex == MyCeyanAge.AGE5_6_INDEX)
         {

@@ -35,7 +35,7 @@ public class hrd_Block : MonoBehaviour
 
         //初始文字大小80，kind >= 6 时 = 80 / kind * 5
         int fontSize = 80;
-        if (kind >= 6)
+        if (kind >= MySizeKind.SIZE_SIX)
         {
             fontSize = fontSize / kind * 5;
         }

@@ -7,7 +7,7 @@ internal class BookBtnInfo
 {
     public HRD_GameMode m_mode;
     public Vector3 m_btnPos;
-    public int m_sizeKind = 3;
+    public int m_sizeKind = MySizeKind.SIZE_THREE;
     public string m_tagStr = "";
 }
 
@@ -44,7 +44,7 @@ public class hrd_BookPage : MonoBehaviour
             }
             BookBtnInfo info = new BookBtnInfo();
             info.m_mode = HRD_GameMode.HRD_GAME_PASSMODE;
-            info.m_sizeKind = 3 + i;
+            info.m_sizeKind = MySizeKind.SIZE_THREE + i;
             info.m_tagStr = btn.tag;
             info.m_btnPos = btn.transform.position;
             btn.onClick.AddListener(() =>
@@ -65,7 +65,7 @@ public class hrd_BookPage : MonoBehaviour
 
             BookBtnInfo info = new BookBtnInfo();
             info.m_mode = HRD_GameMode.HRD_GAME_QUICKMODE;
-            info.m_sizeKind = 3 + i;
+            info.m_sizeKind = MySizeKind.SIZE_THREE + i;
             info.m_tagStr = btn.tag;
             info.m_btnPos = btn.transform.position;
             btn.onClick.AddListener(() =>
@@ -94,22 +94,22 @@ public class hrd_BookPage : MonoBehaviour
             string timuFilename = string.Format("size{0}", info.m_sizeKind);
             int enableNum = 0;
 
-            if (info.m_sizeKind == 3)
+            if (info.m_sizeKind == MySizeKind.SIZE_THREE)
             {
                 enableNum = UserData.g_enableSize3;
-            } else if (info.m_sizeKind == 4)
+            } else if (info.m_sizeKind == MySizeKind.SIZE_FOUR)
             {
                 enableNum = UserData.g_enableSize4;
-            } else if (info.m_sizeKind == 5)
+            } else if (info.m_sizeKind == MySizeKind.SIZE_FIVE)
             {
                 enableNum = UserData.g_enableSize5;
-            } else if (info.m_sizeKind == 6)
+            } else if (info.m_sizeKind == MySizeKind.SIZE_SIX)
             {
                 enableNum = UserData.g_enableSize6;
-            } else if (info.m_sizeKind == 7)
+            } else if (info.m_sizeKind == MySizeKind.SIZE_SEVEN)
             {
                 enableNum = UserData.g_enableSize7;
-            } else if (info.m_sizeKind == 8)
+            } else if (info.m_sizeKind == MySizeKind.SIZE_EIGHT)
             {
                 enableNum = UserData.g_enableSize8;
             }

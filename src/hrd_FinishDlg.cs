@@ -28,7 +28,7 @@ public class hrd_FinishDlg : MonoBehaviour
         m_finishTimeSeconds = this.gameObject.transform.parent.GetComponent<hrd_gm>().m_timer;
 
         //拼盘阶数
-        int kind = 3;
+        int kind = MySizeKind.SIZE_THREE;
 
         if (Global.g_hrdGameMode == HRD_GameMode.HRD_GAME_PASSMODE)
         {
@@ -43,27 +43,27 @@ public class hrd_FinishDlg : MonoBehaviour
         int getV = 2;       //用时奖励
 
         int goodScore = 60;  //良好的用时上限（秒）
-        if (kind == 3)
+        if (kind == MySizeKind.SIZE_THREE)
         {
             goodScore = 60;
         }
-        else if (kind == 4)
+        else if (kind == MySizeKind.SIZE_FOUR)
         {
             goodScore = 60 * 3;
         }
-        else if (kind == 5)
+        else if (kind == MySizeKind.SIZE_FIVE)
         {
             goodScore = 60 * 3 + 60 * 2;
         }
-        else if (kind == 6)
+        else if (kind == MySizeKind.SIZE_SIX)
         {
             goodScore = 60 * 3 + 60 * 2 + 60 * 2;
         }
-        else if (kind == 7)
+        else if (kind == MySizeKind.SIZE_SEVEN)
         {
             goodScore = 60 * 3 + 60 * 2 + 60 * 2 + 60 * 2;
         }
-        else if (kind == 8)
+        else if (kind == MySizeKind.SIZE_EIGHT)
         {
             goodScore = 60 * 3 + 60 * 2 + 60 * 2 + 60 * 2 + 60 * 2;
         }

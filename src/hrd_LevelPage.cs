@@ -76,7 +76,7 @@ public class hrd_LevelPage : MonoBehaviour
         for (int i = 0; i < pageCount; i++)
         {
             List<int> sublist = new List<int>();
-            for (int j = i * 24; ((j < i * 24 + 24) && (j < itemDatas.Count)); j++)
+            for (int j = i * NUM_ONE_PAGE; ((j < i * NUM_ONE_PAGE + NUM_ONE_PAGE) && (j < itemDatas.Count)); j++)
             {
                 sublist.Add(itemDatas[j]);
                 enableNumTemp--;
@@ -84,7 +84,7 @@ public class hrd_LevelPage : MonoBehaviour
 
             if (enableNumTemp > 0)
             {
-                listPageItem[i].Init(i, sublist, 24);
+                listPageItem[i].Init(i, sublist, NUM_ONE_PAGE);
             }
             else
             {

@@ -8,7 +8,7 @@ public class hrd_blockPanel : MonoBehaviour
 {
     private const int maxKind = 8;
 
-    public int m_kind = 3;  //3阶空格拼图....
+    public int m_kind = MySizeKind.SIZE_THREE;  //3阶空格拼图....
     public int m_stepLength;  //每个格子的间距
 
     //使用高位在前的表示方式
@@ -74,35 +74,35 @@ public class hrd_blockPanel : MonoBehaviour
             m_kind = kind;
 
             //初始化数组
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < maxKind; i++)
             {
-                for (int j = 0; j < 8; j++)
+                for (int j = 0; j < maxKind; j++)
                 {
                     m_objMapping[i, j] = null;
                 }
             }
 
-            if (m_kind == 3)
+            if (m_kind == MySizeKind.SIZE_THREE)
             {
                 m_stepLength = 232;
             }
-            else if (m_kind == 4)
+            else if (m_kind == MySizeKind.SIZE_FOUR)
             {
                 m_stepLength = 174;
             }
-            else if (m_kind == 5)
+            else if (m_kind == MySizeKind.SIZE_FIVE)
             {
                 m_stepLength = 139;
             }
-            else if (m_kind == 6)
+            else if (m_kind == MySizeKind.SIZE_SIX)
             {
                 m_stepLength = 116;
             }
-            else if (m_kind == 7)
+            else if (m_kind == MySizeKind.SIZE_SEVEN)
             {
                 m_stepLength = 99;
             }
-            else if (m_kind == 8)
+            else if (m_kind == MySizeKind.SIZE_EIGHT)
             {
                 m_stepLength = 87;
             }
@@ -141,35 +141,35 @@ public class hrd_blockPanel : MonoBehaviour
             m_kind = item.kind;
 
             //初始化数组
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < maxKind; i++)
             {
-                for (int j = 0; j < 8; j++)
+                for (int j = 0; j < maxKind; j++)
                 {
                     m_objMapping[i, j] = null;
                 }
             }
 
-            if (m_kind == 3)
+            if (m_kind == MySizeKind.SIZE_THREE)
             {
                 m_stepLength = 232;
             }
-            else if (m_kind == 4)
+            else if (m_kind == MySizeKind.SIZE_FOUR)
             {
                 m_stepLength = 174;
             }
-            else if (m_kind == 5)
+            else if (m_kind == MySizeKind.SIZE_FIVE)
             {
                 m_stepLength = 139;
             }
-            else if (m_kind == 6)
+            else if (m_kind == MySizeKind.SIZE_SIX)
             {
                 m_stepLength = 116;
             }
-            else if (m_kind == 7)
+            else if (m_kind == MySizeKind.SIZE_SEVEN)
             {
                 m_stepLength = 99;
             }
-            else if (m_kind == 8)
+            else if (m_kind == MySizeKind.SIZE_EIGHT)
             {
                 m_stepLength = 87;
             }

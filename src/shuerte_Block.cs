@@ -34,10 +34,10 @@ public class shuerte_Block : MonoBehaviour
         {
             fontSz = 60;
             m_dzmode = true;
-        }else if (kind <= 4)
+        }else if (kind <= MySizeKind.SIZE_FOUR)
         {
             fontSz = 80;
-        }else if (kind <=5)
+        }else if (kind <=MySizeKind.SIZE_FIVE)
         {
             fontSz = 70;
         }
@@ -79,7 +79,7 @@ public class shuerte_Block : MonoBehaviour
         string zimu = "ABCDEFGHIJKLMNOPQRSTUVWXYZ"; 
         
         string txt = "";
-        if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_CLASS && UserData.g_settingInfo.m_sizeKind <= 5 && UserData.g_settingInfo.m_blockKind == 1)
+        if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_CLASS && UserData.g_settingInfo.m_sizeKind <= MySizeKind.SIZE_FIVE && UserData.g_settingInfo.m_blockKind == 1)
         {
             txt = string.Format("{0}",zimu[this.m_number-1].ToString());
         }

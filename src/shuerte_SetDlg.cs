@@ -44,7 +44,7 @@ public class shuerte_SetDlg : MonoBehaviour
             = UserData.g_settingInfo.m_execMode;
 
         gameObject.transform.Find("sizeDD").GetComponent<Dropdown>().value
-        = UserData.g_settingInfo.m_sizeKind-3;
+        = UserData.g_settingInfo.m_sizeKind-MySizeKind.SIZE_THREE;
 
         m_bready = true;
     }
@@ -78,7 +78,7 @@ public class shuerte_SetDlg : MonoBehaviour
 
     public void saveSizeByChanged()
     {
-        UserData.g_settingInfo.m_sizeKind = gameObject.transform.Find("sizeDD").GetComponent<Dropdown>().value+3;
+        UserData.g_settingInfo.m_sizeKind = gameObject.transform.Find("sizeDD").GetComponent<Dropdown>().value+MySizeKind.SIZE_THREE;
         PlayerPrefs.SetInt("setting_sizeKind", UserData.g_settingInfo.m_sizeKind);
     }
     public void saveExecModeByChanged()

@@ -24,7 +24,7 @@ public class shuerte_StatsDLG : MonoBehaviour
     public void show()
     {
         gameObject.transform.Find("TitlePanel/sizeDD").GetComponent<Dropdown>().value
-           = UserData.g_settingInfo.m_sizeKind - 3;
+           = UserData.g_settingInfo.m_sizeKind - MySizeKind.SIZE_THREE;
 
         gameObject.transform.Find("TitlePanel/typeDD").GetComponent<Dropdown>().value
             = UserData.g_settingInfo.m_execMode;
@@ -44,11 +44,11 @@ public class shuerte_StatsDLG : MonoBehaviour
     {
         m_lineArr.Clear();
         string stats_filename = "statsData";
-        if (gameType == 1)
+        if (gameType == MyExecMode.DAOLIU_MODE)
         {
             stats_filename = "statsData_1_";
         }
-        else if (gameType == 2)
+        else if (gameType == MyExecMode.MATCH_WORD_MODE)
         {
             stats_filename = "statsData_2_";
         }
@@ -73,7 +73,7 @@ public class shuerte_StatsDLG : MonoBehaviour
 
     public void refreshDataShowByDropDownChanged()
     {
-        int sizeKind = gameObject.transform.Find("TitlePanel/sizeDD").GetComponent<Dropdown>().value + 3;
+        int sizeKind = gameObject.transform.Find("TitlePanel/sizeDD").GetComponent<Dropdown>().value + MySizeKind.SIZE_THREE;
         int gameType = gameObject.transform.Find("TitlePanel/typeDD").GetComponent<Dropdown>().value;
         readDataBySizeKind(sizeKind, gameType);
         showStatsDataChart();

@@ -52,39 +52,39 @@ public class shuerte_gm : MonoBehaviour
 	int getStepLength(int sizeKind)
     {
 		int stepLength = 0;
-		if (sizeKind == 3)
+		if (sizeKind == MySizeKind.SIZE_THREE)
 		{
 			stepLength = 232;
 		}
-		else if (sizeKind == 4)
+		else if (sizeKind == MySizeKind.SIZE_FOUR)
 		{
 			stepLength = 174;
 		}
-		else if (sizeKind == 5)
+		else if (sizeKind == MySizeKind.SIZE_FIVE)
 		{
 			stepLength = 139;
 		}
-		else if (sizeKind == 6)
+		else if (sizeKind == MySizeKind.SIZE_SIX)
 		{
 			stepLength = 116;
 
 		}
-		else if (sizeKind == 7)
+		else if (sizeKind == MySizeKind.SIZE_SEVEN)
 		{
 			stepLength = 99;
 
 		}
-		else if (sizeKind == 8)
+		else if (sizeKind == MySizeKind.SIZE_EIGHT)
 		{
 			stepLength = 87;
 
 		}
-		else if (sizeKind == 9)
+		else if (sizeKind == MySizeKind.SIZE_NINE)
 		{
 			stepLength = 78;
 
 		}
-		else if (sizeKind == 10)
+		else if (sizeKind == MySizeKind.SIZE_TEN)
 		{
 			stepLength = 70;
 
@@ -398,13 +398,13 @@ public class shuerte_gm : MonoBehaviour
 			updateCurrTip();
 
 
-			if (UserData.g_settingInfo.m_execMode == 1 && Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL)
+			if (UserData.g_settingInfo.m_execMode == MyExecMode.DAOLIU_MODE && Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL)
 			{
 				rePlace();
 
 				return;
 			}
-			else if(UserData.g_settingInfo.m_execMode == 2 && Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL)
+			else if(UserData.g_settingInfo.m_execMode == MyExecMode.MATCH_WORD_MODE && Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL)
             {
 				if (m_currNeedNumber == 2)
 				{
@@ -480,11 +480,11 @@ public class shuerte_gm : MonoBehaviour
 		string currTime = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}",year,month,day, hour, min, second) + "|" + txtSpendTime;
 
 		string statsFileName = "statsData";
-		if(UserData.g_settingInfo.m_execMode == 1)
+		if(UserData.g_settingInfo.m_execMode == MyExecMode.DAOLIU_MODE)
         {
 			statsFileName = "statsData_1_";
         }
-		else if (UserData.g_settingInfo.m_execMode == 2)
+		else if (UserData.g_settingInfo.m_execMode == MyExecMode.MATCH_WORD_MODE)
 		{
 			statsFileName = "statsData_2_";
 		}
@@ -617,7 +617,7 @@ public class shuerte_gm : MonoBehaviour
 			return;
 		}
 
-		if (UserData.g_settingInfo.m_sizeKind <= 3)
+		if (UserData.g_settingInfo.m_sizeKind <= MySizeKind.SIZE_THREE)
 		{
 			Global.g_showToast("真没有了，老大", new Vector3(0, -3, 0));
 			return;
@@ -676,7 +676,7 @@ public class shuerte_gm : MonoBehaviour
 		string strArr = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 		string strBlock = "";
 
-		if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL && UserData.g_settingInfo.m_sizeKind <= 5 && UserData.g_settingInfo.m_blockKind == 1)
+		if (Global.g_schulteGameMode == Schulte_GameMode.SCHULTE_GAME_NORMAL && UserData.g_settingInfo.m_sizeKind <= MySizeKind.SIZE_FIVE && UserData.g_settingInfo.m_blockKind == 1)
 		{
 			strBlock = string.Format("{0}", strArr[number - 1]);
 		}

@@ -224,11 +224,11 @@ public class shuerte_gm_dz : MonoBehaviour
 		string txt=string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}",Year,Month,Day,Hour,Min,Second)+"|"+txtSpendTime;
 		
 		string FILENAME = "statsData";
-		if(UserData.g_settingInfo.m_execMode==1)
+		if(UserData.g_settingInfo.m_execMode==MyExecMode.DAOLIU_MODE)
 		{
 			FILENAME="statsData_1_";
 		}
-		else if(UserData.g_settingInfo.m_execMode==2)
+		else if(UserData.g_settingInfo.m_execMode==MyExecMode.MATCH_WORD_MODE)
 		{
 			FILENAME="statsData_2_";
 		}
@@ -330,7 +330,7 @@ public class shuerte_gm_dz : MonoBehaviour
 	{
 		if(Global.g_enableInput==false )return;
 		
-		if(UserData.g_settingInfo.m_sizeKind <= 3)
+		if(UserData.g_settingInfo.m_sizeKind <= MySizeKind.SIZE_THREE)
 		{
 			Global.g_showToast("真没有了，老大",new Vector3(0,-3,0));
 			return;
@@ -372,7 +372,7 @@ public class shuerte_gm_dz : MonoBehaviour
 		
 		string str="ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 		string out_txt="";
-		if(Global.g_schulteGameMode==Schulte_GameMode.SCHULTE_GAME_CUIBO && UserData.g_settingInfo.m_sizeKind<=5 && UserData.g_settingInfo.m_blockKind==1)
+		if(Global.g_schulteGameMode==Schulte_GameMode.SCHULTE_GAME_CUIBO && UserData.g_settingInfo.m_sizeKind<=MySizeKind.SIZE_FIVE && UserData.g_settingInfo.m_blockKind==1)
 		{
 			out_txt=string.Format("{0}",str[number-1].ToString());
 		}

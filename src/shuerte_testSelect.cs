@@ -25,7 +25,7 @@ public class shuerte_testSelect : MonoBehaviour
         Global.g_playSound("btn_click");
         Global.g_schulteGameMode = Schulte_GameMode.SCHULTE_GAME_CEYAN;
         UserData.g_settingInfoCeyan.m_blockKind = 1;
-        UserData.g_settingInfoCeyan.m_sizeKind = 5; 
+        UserData.g_settingInfoCeyan.m_sizeKind = MySizeKind.SIZE_FIVE; 
         UserData.g_settingInfoCeyan.m_ageIndex = GameObject.Find("Canvas/BookPanel/Dropdown").GetComponent<Dropdown>().value;
         PlayerPrefs.SetInt("setting_ageIndexForCeyanMode", UserData.g_settingInfoCeyan.m_ageIndex);
         SceneManager.LoadScene("gm");

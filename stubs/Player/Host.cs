@@ -125,7 +125,7 @@ public static class Host
         if (i < 0) return new[] { s };
         int j = s.IndexOf('}', i);
         var body = s.Substring(i + 1, j - i - 1);
-        var r = body.Split(new[] { ".." }, 0);
+        var r = body.Split(new[] { ".." }, StringSplitOptions.None);
         var opts = r.Length == 2 ? Enumerable.Range(int.Parse(r[0]), int.Parse(r[1]) - int.Parse(r[0]) + 1).Select(n => n.ToString()) : body.Split(',');
         return opts.SelectMany(o => Expand(s.Substring(0, i) + o + s.Substring(j + 1)));
     }
