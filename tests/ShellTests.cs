@@ -137,21 +137,21 @@ public class ShellTests
         {
             StartAgeTest(g);
             Play(g, 0.04f);   // the game's own 1st call
-            Call(g); Call(g);
+            CheckMarket(g); CheckMarket(g);
             Assert.DoesNotContain("full-screen video", g.Output);
-            Call(g);          // 4th: the interstitial
+            CheckMarket(g);   // 4th: the interstitial
             Assert.Contains("[ad] full-screen video", g.Output);
-            Call(g);
+            CheckMarket(g);
             Assert.DoesNotContain("MarketMessageBox", g.Tree("Canvas"));
-            Call(g);
+            CheckMarket(g);
             Assert.Contains("startActivity VIEW market://details?id=com.example.shuerte", g.Run("call Canvas/MarketMessageBox MarketMessageBox.yesBtnClick", "wait 1"));
             Assert.Equal(1, PlayerPrefs.GetInt("bool_market"));
-            for (int i = 7; i <= 12; i++) Call(g);
+            for (int i = 7; i <= 12; i++) CheckMarket(g);
             Assert.DoesNotContain("MarketMessageBox", g.Tree("Canvas"));
         }
     }
 
-    static void Call(Game g)
+    static void CheckMarket(Game g)
     {
         Global.checkMarketComment();
         g.Run("wait 0.1");

@@ -119,8 +119,8 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        static readonly JsonSerializerSettings s_fields = new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver { SerializeCompilerGeneratedMembers = false } };
-        public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, s_fields);
+        static readonly JsonSerializerSettings s_settings = new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver { SerializeCompilerGeneratedMembers = false } };
+        public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, s_settings);
     }
 
     public class TextAsset : Object

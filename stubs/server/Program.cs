@@ -18,10 +18,10 @@ static class Program
     {
         string file = Environment.GetEnvironmentVariable("PROGRAM_SETTINGS");
         if (string.IsNullOrEmpty(file)) file = FindUp(Environment.CurrentDirectory) ?? FindUp(AppDomain.CurrentDomain.BaseDirectory);
-        var set = file != null ? JObject.Parse(File.ReadAllText(file)) : new JObject();
+        var settings = file != null ? JObject.Parse(File.ReadAllText(file)) : new JObject();
         string baseDir = file != null ? Path.GetDirectoryName(Path.GetFullPath(file)) : Environment.CurrentDirectory;
-        int port = (int?)set["serverPort"] ?? 8765;
-        string data = Path.Combine(baseDir, (string)set["serverDataPath"] ?? "server");
+        int port = (int?)settings["serverPort"] ?? 8765;
+        string data = Path.Combine(baseDir, (string)settings["serverDataPath"] ?? "server");
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
