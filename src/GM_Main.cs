@@ -72,9 +72,9 @@ public class GM_Main : MonoBehaviour {
         m_userActionNum = 0;
 
         // 设置背景
-        int a = (UserData.g_currPassNum_match - 1) / 100;
-        if (a < 0) a = 0;
-        string image_path = $"gmBG{a}";
+        int chapterNum = (UserData.g_currPassNum_match - 1) / 100;
+        if (chapterNum < 0) chapterNum = 0;
+        string image_path = $"gmBG{chapterNum}";
         Sprite sp = Resources.Load<Sprite>("pic/gm_match/"+image_path);
         GameObject.Find("Canvas/BG").GetComponent<Image>().sprite = sp;
 
@@ -94,9 +94,9 @@ public class GM_Main : MonoBehaviour {
         // Splitting on both \r and \n with empty entries removed handles CRLF and LF files, so
         // indexes count only non-empty lines.
         string[] list = txt.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-        int a = passNum % 100;
-        if (a == 0) a = 100;
-        string cvtStr = list[a - 1];
+        int indexInChapter = passNum % 100;
+        if (indexInChapter == 0) indexInChapter = 100;
+        string cvtStr = list[indexInChapter - 1];
         return $"mapData/{cvtStr.Split('-')[0]}/{cvtStr.Split('-')[1]}";
     }
 

@@ -175,8 +175,8 @@ public class phpMySQL : MonoBehaviour
         m_error = "";   //做比较操作～null也不行,因为他是引用类型～我日
 
 
-        string mm = Application.version;
-        mm += "_android";
+        string version = Application.version;
+        version += "_android";
         System.DateTime dt = System.DateTime.Now;
         dt = dt.ToLocalTime();
         string dates = dt.ToString();
@@ -185,7 +185,7 @@ public class phpMySQL : MonoBehaviour
         form.AddField("action", "submit_feedback");
         form.AddField("contact", contact);
         form.AddField("message", message);
-        form.AddField("vv", mm);
+        form.AddField("vv", version);
         form.AddField("dates", dates);
 
         WWW www = new WWW(url, form);
